@@ -1,0 +1,21 @@
+using UnityEngine;
+using Lornedor.Caches;
+
+namespace D2.Gore
+{
+	/// <summary>
+	/// Keys for CachedGore.TypesTable, and each GoreObject subclass reports one of them.
+	/// </summary>
+	public enum GoreType
+	{
+		Puddle,
+		Spark,
+		Squirt,
+		Fountain
+	}
+
+	public abstract class GoreObject : CachedObject
+	{
+		public abstract GoreType type { get; }
+	}
+}

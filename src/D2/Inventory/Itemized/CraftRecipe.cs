@@ -1,0 +1,42 @@
+namespace D2.Inventory.Itemized
+{
+    /// <summary>
+    /// A craft recipe item that carries a quality level, passed on to the item it crafts.
+    /// </summary>
+    public class CraftRecipe : Recipe, ConditionedItem
+    {
+        private int qualityLevel;
+        
+        public CraftRecipe(Blueprinting.Blueprint blueprint) : base(blueprint)
+        {
+            // The quality is rolled only if the blueprint is Conditioned. Integer(maxQuality) is
+            // used as the range for the level.
+            if (blueprint is Blueprinting.Conditioned)
+                qualityLevel = Lornedor.Randomize.Integer (((Blueprinting.Conditioned)blueprint).maxQuality);
+        }
+
+        public Item CraftItem()
+        {
+            if (blueprint == null) return null;
+
+            var r = (Blueprinting.CraftRecipe)blueprint;
+
+            var i = r.result.CreateItem();
+            // Only items that can hold a quality get the recipe's quality level.
+            if (i is ConditionedItem)
+                ((ConditionedItem)i).quality = qualityLevel;
+
+            return i;
+        }
+
+        public int quality
+        {
+            get { return qualityLevel; }
+            set
+            {
+                if (qualityLevel == value) return;
+                qualityLevel = value;
+            }
+        }
+    }
+}

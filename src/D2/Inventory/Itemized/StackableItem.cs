@@ -1,0 +1,30 @@
+using D2.Inventory.Blueprinting;
+
+namespace D2.Inventory.Itemized
+{
+    /// <summary>
+    /// An item with a count, limited by its blueprint's stackMax.
+    /// </summary>
+    public abstract class StackableItem : Item
+    {
+        public int amount = 1;
+        
+        public int amountMax { get { return blueprint.stackMax; } }
+
+        public StackableItem(Blueprint blueprint)
+            : base(blueprint)
+        { }
+        
+        /// <summary>
+        /// Returns false when the stack is already full, so the caller can place the item somewhere
+        /// else.
+        /// </summary>
+        public bool AddToStack()
+        {
+            if (amount >= amountMax) return false;
+            
+            amount++;
+            return true;
+        }
+    }
+}
