@@ -1,6 +1,6 @@
 /*
  * Keeps one multicast event per payload kind (none, bool, GameObject, Vector2, Vector3, Ray,
- * float, int), and callers add, remove and fire listeners through overloaded Subscribe,
+ * float, int, EarthQuake, Bomb), and callers add, remove and fire listeners through overloaded Subscribe,
  * Unsubscribe and Publish methods chosen by the argument type. Publishing a typed value first
  * calls that type's listeners and then the parameterless ones, so a listener added without a
  * payload hears every publication of any type. Listeners run synchronously, inside the Publish
@@ -18,6 +18,8 @@ public class Subscription
 	public delegate void RayDelegate(Ray thisData);
 	public delegate void FloatDelegate(float thisData);
 	public delegate void IntegerDelegate(int thisData);
+	public delegate void EarthQuakeDelegate(eFPS_Monobehaviour.EarthQuake thisData);
+	public delegate void BombDelegate(eFPS_Monobehaviour.Bomb thisData);
 	
 	/// <summary>
 	/// Each event is private, so it can only be reached through the matching overloads below.
@@ -30,6 +32,8 @@ public class Subscription
 	event RayDelegate _RayDelegate;
 	event FloatDelegate _FloatDelegate;
 	event IntegerDelegate _IntegerDelegate;
+	event EarthQuakeDelegate _EarthQuakeDelegate;
+	event BombDelegate _BombDelegate;
 	
 	
 	/// <summary>
@@ -209,6 +213,48 @@ public class Subscription
 	{
 		if( _IntegerDelegate != null ) {
 			_IntegerDelegate( thisData );
+		}
+		
+		Publish();
+	}
+	
+	public void Subscribe( EarthQuakeDelegate thisDelegate )
+	{
+		if( thisDelegate != null ) {
+			_EarthQuakeDelegate += thisDelegate;
+		}
+	}
+	public void Unsubscribe( EarthQuakeDelegate thisDelegate )
+	{
+		if( thisDelegate != null ) {
+			_EarthQuakeDelegate -= thisDelegate;
+		}
+	}
+	public void Publish( eFPS_Monobehaviour.EarthQuake thisData )
+	{
+		if( _EarthQuakeDelegate != null ) {
+			_EarthQuakeDelegate( thisData );
+		}
+		
+		Publish();
+	}
+	
+	public void Subscribe( BombDelegate thisDelegate )
+	{
+		if( thisDelegate != null ) {
+			_BombDelegate += thisDelegate;
+		}
+	}
+	public void Unsubscribe( BombDelegate thisDelegate )
+	{
+		if( thisDelegate != null ) {
+			_BombDelegate -= thisDelegate;
+		}
+	}
+	public void Publish( eFPS_Monobehaviour.Bomb thisData )
+	{
+		if( _BombDelegate != null ) {
+			_BombDelegate( thisData );
 		}
 		
 		Publish();

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using D2.Inventory.Itemized;
-using D2.Inventory.Gems;
 using Lornedor.Timers;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;

@@ -38,7 +38,7 @@ public class eFPS_Ghost : eFPS_Monobehaviour {
 		EarthQuake_Subscribe();
 		Bomb_Subscribe();
 
-		controller.event_Stomp.Subscribe(DoStomp);
+		controller.event_Stomp.Subscribe((Subscription.FloatDelegate)DoStomp);
 
 		// reset
 		pivotSecondary.eulerAngles = Vector3.zero;
@@ -475,7 +475,7 @@ public class eFPS_Ghost : eFPS_Monobehaviour {
 	
 	private void Stomp_Subscribe()
 	{
-		controller.event_Stomp.Subscribe(DoStomp);
+		controller.event_Stomp.Subscribe((Subscription.FloatDelegate)DoStomp);
 	}
 
 	public void DoStomp(float force)

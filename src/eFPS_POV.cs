@@ -518,7 +518,7 @@ public class eFPS_POV : eFPS_Monobehaviour
 	//----------------------- Stomp ------------------------
 	private void Stomp_Subscribe()
 	{
-		controller.event_Stomp.Subscribe(DoStomp);
+		controller.event_Stomp.Subscribe((Subscription.FloatDelegate)DoStomp);
 	}
 
 	public void DoStomp(float force)

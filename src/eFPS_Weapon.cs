@@ -7,6 +7,7 @@
  * share the same start and end pose fields, so only one animation drives the transform at a time.
  */
 using UnityEngine;
+using Lornedor;
 
 using D2;
 using D2.Inventory.Itemized;

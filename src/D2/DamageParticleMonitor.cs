@@ -8,7 +8,6 @@
  */
 using UnityEngine;
 using Lornedor;
-using Lornedor.Extensions;
 using Lornedor.Timers;
 using System.Collections.Generic;
 

@@ -5,7 +5,6 @@
  */
 using UnityEngine;
 using Lornedor;
-using Lornedor.Extensions;
 
 namespace D2 {
 

@@ -6,7 +6,6 @@
  */
 using UnityEngine;
 using Lornedor;
-using Lornedor.Extensions;
 
 namespace D2 {
     [RequireComponent(typeof(SphereCollider))]

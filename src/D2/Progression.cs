@@ -22,9 +22,9 @@ namespace D2
 			}
 			set
 			{
-				float value = Mathf.Clamp01((float)value/(float)LevelMax);
-				float value_interped = Interpolation.EasInSineR(value);
-				XP = Mathf.RoundToInt(Mathf.Lerp(0, XPMax, value_interped));
+				float level = Mathf.Clamp01((float)value/(float)LevelMax);
+				float value_interped = Interpolation.EasInSineR(level);
+				XP = Mathf.CeilToInt(Mathf.Lerp(0, XPMax, value_interped));
 			}
 		}
         public static int XPForLevel(int level)
@@ -32,7 +32,7 @@ namespace D2
             // Levels are clamped to 0..LevelMax; level 0 needs 0 XP and LevelMax needs XPMax.
             float value = Mathf.Clamp01((float)level/(float)LevelMax);
             float value_interped = Interpolation.EasInSineR(value);
-            return Mathf.RoundToInt(Mathf.Lerp(0, XPMax, value_interped));
+            return Mathf.CeilToInt(Mathf.Lerp(0, XPMax, value_interped));
         }
 		
 		static int _XP = 0;

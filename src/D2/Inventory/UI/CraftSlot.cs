@@ -1,5 +1,4 @@
 using UnityEngine;
-using D2.Inventory.Input;
 using D2.Inventory.Blueprinting;
 using D2.Inventory.Itemized;
 
@@ -14,7 +13,7 @@ namespace D2.Inventory.UI
 			if (item == null) {
 				return false;
 			}
-			if (! (item is CraftRecipe) ) {
+			if (! (item is D2.Inventory.Itemized.CraftRecipe) ) {
 				return false;
 			}
 			return base.ItemAdd( item );

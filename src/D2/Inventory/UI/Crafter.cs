@@ -5,7 +5,6 @@ using Lornedor;
 using D2.Inventory.UI;
 using D2.Inventory.Blueprinting;
 using D2.Inventory.Itemized;
-using D2.Inventory.Itemized.Generators;
 
 namespace D2.Inventory.UI
 {	
@@ -18,7 +17,7 @@ namespace D2.Inventory.UI
 		/// <summary>
 		/// Null whenever the slot is missing, empty or holds something other than a CraftRecipe.
 		/// </summary>
-		protected CraftRecipe recipe
+		protected D2.Inventory.Itemized.CraftRecipe recipe
 		{
 			get {
 				if (schematic == null) {
@@ -27,10 +26,10 @@ namespace D2.Inventory.UI
 				if (schematic.item == null) {
 					return null;
 				}
-				if (! (schematic.item is CraftRecipe) ) {
+				if (! (schematic.item is D2.Inventory.Itemized.CraftRecipe) ) {
 					return null;
 				}
-				return (CraftRecipe)schematic.item;
+				return (D2.Inventory.Itemized.CraftRecipe)schematic.item;
 			}
 		}
 		

@@ -2,8 +2,6 @@ using UnityEngine;
 
 using D2.Inventory.Blueprinting;
 using D2.Inventory.Itemized;
-using D2.Inventory.Input;
-using D2.Inventory.Characters;
 
 namespace D2.Inventory.UI
 {

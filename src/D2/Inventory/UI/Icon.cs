@@ -149,7 +149,7 @@ namespace D2.Inventory.UI
 				}
 				Vector2 size = value;
 				icon.MakePixelPerfect();
-				Vector2 result = icon.cachedTransform.localScale.Constrain( size );
+				Vector2 result = ((Vector2)icon.cachedTransform.localScale).Constrain( size );
 				icon.cachedTransform.localScale = new Vector3( result.x, result.y, 1 );
 			}
 		}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using D2.Inventory.Itemized;
-using D2.Inventory.Input;
 
 using Lornedor;
 using Lornedor.Playmaker;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
 using Lornedor;
-using Lornedor.Extensions;
 using D2.Gibs;
 
 namespace HutongGames.PlayMaker.Actions

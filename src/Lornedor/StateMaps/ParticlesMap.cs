@@ -1,0 +1,40 @@
+using UnityEngine;
+
+namespace Lornedor.StateMaps
+{
+	/// <summary>
+	/// Whether the owner's particle systems emit. Off stops and clears them (also when only
+	/// hidden); back on, a system that plays on awake plays again.
+	/// </summary>
+	public class ParticlesMap : ComponentMap<ParticleSystem>
+	{
+		public ParticlesMap (Component owner) : base(owner)
+		{
+		}
+		
+		protected override bool GetState (ParticleSystem obj)
+		{
+			return obj.enableEmission;
+		}
+		
+		protected override void SetState (ParticleSystem obj, bool state)
+		{
+			obj.enableEmission = state;
+			
+			if (!state)
+			{
+				obj.Stop(false);
+				obj.Clear(false);
+			}
+			else if (obj.playOnAwake)
+			{
+				obj.Play(false);
+			}
+		}
+		
+		public override void DisableMinimum ()
+		{
+			Disable();
+		}
+	}
+}

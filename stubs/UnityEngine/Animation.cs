@@ -1,0 +1,55 @@
+// Stand-in for UnityEngine's Animation and Animator (engine not available here): they keep what plays and the parameters set; nothing moves.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	/// <summary>
+	/// Legacy animation player: remembers the clip playing until Stop.
+	/// </summary>
+	public sealed class Animation : Behaviour
+	{
+		[NonSerialized] private string playing;
+
+		public bool isPlaying { get { return playing != null; } }
+
+		public bool Play (string name) { playing = name; return true; }
+
+		public bool IsPlaying (string name) { return playing == name; }
+
+		public void Stop () { playing = null; }
+
+		public void Stop (string name) { if (playing == name) playing = null; }
+	}
+
+	/// <summary>
+	/// State-machine animator: holds bool, float and int parameters keyed by StringToHash of their names.
+	/// </summary>
+	public sealed class Animator : Behaviour
+	{
+		[NonSerialized] private readonly Dictionary<int, object> values = new Dictionary<int, object>();
+
+		/// <summary>A stable hash of the name (32-bit FNV-1a).</summary>
+		public static int StringToHash (string name)
+		{
+			uint hash = 2166136261;
+			foreach (char c in name) hash = unchecked((hash ^ c) * 16777619);
+			return unchecked((int)hash);
+		}
+
+		private T Get<T> (int id) { return values.TryGetValue(id, out object v) && v is T t ? t : default(T); }
+
+		public bool GetBool (int id) { return Get<bool>(id); }
+		public bool GetBool (string name) { return GetBool(StringToHash(name)); }
+		public void SetBool (int id, bool value) { values[id] = value; }
+		public void SetBool (string name, bool value) { SetBool(StringToHash(name), value); }
+		public float GetFloat (int id) { return Get<float>(id); }
+		public float GetFloat (string name) { return GetFloat(StringToHash(name)); }
+		public void SetFloat (int id, float value) { values[id] = value; }
+		public void SetFloat (string name, float value) { SetFloat(StringToHash(name), value); }
+		public int GetInteger (int id) { return Get<int>(id); }
+		public int GetInteger (string name) { return GetInteger(StringToHash(name)); }
+		public void SetInteger (int id, int value) { values[id] = value; }
+		public void SetInteger (string name, int value) { SetInteger(StringToHash(name), value); }
+	}
+}
