@@ -49,5 +49,6 @@ public class TimedPartibleBehavior : MonoBehaviour
 		}
 		
 		particles.Play(recursive);
+		timer.Reset();
 	}
 }

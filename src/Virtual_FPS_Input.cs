@@ -160,6 +160,11 @@ public abstract class Virtual_FPS_Input : MonoBehaviour
 		VirtualInput.Event_MediumChanged.Unsubscribe (Delegate_MediumChanged);
 	}
 	
+	void OnDestroy()
+	{
+		Unsubscribe();
+	}
+	
 	public void Delegate_MediumChanged()
 	{
 		MediumCheck();

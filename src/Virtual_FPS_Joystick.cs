@@ -7,7 +7,7 @@ public class Virtual_FPS_Joystick : Virtual_FPS_Input
 
 	void Awake()
 	{
-
+		Subscribe();
 	}
 	
 	void Start()

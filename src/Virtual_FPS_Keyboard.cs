@@ -7,7 +7,7 @@ public class Virtual_FPS_Keyboard : Virtual_FPS_Input
 	
 	void Awake()
 	{
-
+		Subscribe();
 	}
 	
 	void Start()

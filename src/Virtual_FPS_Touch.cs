@@ -20,6 +20,7 @@ public class Virtual_FPS_Touch : Virtual_FPS_Input
 		lookAxisY = NGUI_Input.FindAxis("NGUI Axis 4");
 		reloadButton = NGUI_Input.FindButton("Reload");
 		fireButton = NGUI_Input.FindButton("Fire");
+		Subscribe();
 	}
 	
 	void Start()

@@ -97,6 +97,7 @@ namespace D2
 
 		protected override void TakesDamage(Damage damage)
 		{
+			this.damage = damage;
 			current -= damage.amount;
 			
 			// With current at zero this divides by zero, giving infinity.

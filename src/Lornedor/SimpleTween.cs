@@ -195,7 +195,10 @@ namespace Lornedor
 			
 			// First timer waits out the delay, then Begin starts a second timer for the duration,
 			// both on the configuration's time layer.
-			timerAgent = Timers.TimerDaemon.Begin (new Timer(currentConfiguration.delay, TimeLayer.Layer(currentConfiguration.layer)), Begin);
+			timerAgent = null;
+			Timers.TimerDaemon.TimerAgent delayAgent = Timers.TimerDaemon.Begin (new Timer(currentConfiguration.delay, TimeLayer.Layer(currentConfiguration.layer)), Begin);
+			// With a zero delay Begin has already run inside that call and stored the duration agent.
+			if(timerAgent == null) timerAgent = delayAgent;
 		}
 		
 		public void Begin(Timer timer)

@@ -27,7 +27,7 @@ namespace D2.Gore
 			if (ParticleSystem == null)
 				ParticleSystem = particleSystem;
 			
-			eCachedAsset_Awake();
+			eCachedBehaviour_Awake();
 		}
 		
 		void Update()

@@ -205,7 +205,7 @@ namespace D2.Minimaps
         }
         void Unsubscribe(Lornedor.Dungeons.Random.Room room)
         {
-            Lornedor.Dungeons.Random.Room.Event_Complete.Subscribe(ClearedDelegate);
+            Lornedor.Dungeons.Random.Room.Event_Complete.Unsubscribe(ClearedDelegate);
             if(room == null)                return;
         }
     }

@@ -77,8 +77,7 @@ namespace D2.Zones
 		
 		
 		/// <summary>
-		/// Only this setter notifies members; Enter and Exit change _isActive directly and send no
-		/// ZoneEvent.
+		/// Notifies members of each change; Enter and Exit go through it.
 		/// </summary>
 		public bool isActive {
 			get { return _isActive; }
@@ -101,7 +100,7 @@ namespace D2.Zones
 		{
 			if(_isActive) return;
 			
-			_isActive = true;
+			isActive = true;
 			
 			Active.Add(this);
 		}
@@ -113,7 +112,7 @@ namespace D2.Zones
 			
 			Active.Remove(this);
 			
-			_isActive = false;
+			isActive = false;
 		}
 	}
 }

@@ -39,6 +39,8 @@ namespace D2.Zones
 		{
 			if(zones.Contains(zone)) return;
 			
+			zones.Add(zone);
+			
 			// The active state follows whether the zones list is empty.
 			isActive = (zones.Count > 0);
 		}
@@ -46,6 +48,8 @@ namespace D2.Zones
 		public void ZoneRemove(Zone zone)
 		{
 			if(!zones.Contains(zone)) return;
+			
+			zones.Remove(zone);
 			
 			isActive = (zones.Count > 0);
 		}

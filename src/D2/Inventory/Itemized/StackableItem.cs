@@ -16,14 +16,14 @@ namespace D2.Inventory.Itemized
         { }
         
         /// <summary>
-        /// Returns false when the stack is already full, so the caller can place the item somewhere
-        /// else.
+        /// Returns false when the stack has no room for them all, so the caller can place the item
+        /// somewhere else.
         /// </summary>
-        public bool AddToStack()
+        public bool AddToStack(int count)
         {
-            if (amount >= amountMax) return false;
+            if (amount + count > amountMax) return false;
             
-            amount++;
+            amount += count;
             return true;
         }
     }

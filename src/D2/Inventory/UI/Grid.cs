@@ -67,7 +67,7 @@ namespace D2.Inventory.UI
 			}
 			if ( item is StackableItem ) {
 				foreach (GridItem current in items) {
-					if (current.item.blueprint == item.blueprint && ((StackableItem)current.item).AddToStack()) {
+					if (current.item.blueprint == item.blueprint && ((StackableItem)current.item).AddToStack(((StackableItem)item).amount)) {
 						refresh = true;
 						return true;
 					}
@@ -113,7 +113,7 @@ namespace D2.Inventory.UI
 				if (current.transform.Intersects( transform )) {
 					if ( current.item is StackableItem
 						 && current.item.blueprint == item.blueprint
-						 && ((StackableItem)current.item).AddToStack()
+						 && ((StackableItem)current.item).AddToStack(((StackableItem)item).amount)
 					) {
 						refresh = true;
 						return true;

@@ -59,16 +59,13 @@ namespace D2.Inventory.UI
 		}
 		
 		/// <summary>
-		/// Only checks whether one of t's corners lies inside this rectangle. Overlaps where no
-		/// corner of t falls inside, such as a cross shape, are not reported.
+		/// True when the two rectangles share a cell, whether or not a corner of either lies inside
+		/// the other.
 		/// </summary>
 		public bool Intersects( GridTransform t )
 		{
-			if (t.CornerPoint( 0 ).Inhabbits( position, size - Vector2.one )) return true;
-			if (t.CornerPoint( 1 ).Inhabbits( position, size - Vector2.one )) return true;
-			if (t.CornerPoint( 2 ).Inhabbits( position, size - Vector2.one )) return true;
-			if (t.CornerPoint( 3 ).Inhabbits( position, size - Vector2.one )) return true;
-			return false;
+			return t.position.x < position.x + size.x && position.x < t.position.x + t.size.x
+				&& t.position.y < position.y + size.y && position.y < t.position.y + t.size.y;
 		}
 	
 		public bool Contains( Vector2 p )

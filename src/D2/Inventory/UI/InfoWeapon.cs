@@ -48,11 +48,11 @@ namespace D2.Inventory.UI
 			if (reload != null) {
 				reload.text = weapon.properties.reloadTime.ToString("N1") + " sec";
 			}
-			if (upgradecost != null) {
-				upgradecost.text = weapon.properties.upgradeCost.ToString();
+			if (clipSize != null) {
+				clipSize.text = weapon.properties.clipSize.ToString();
 			}
-			if (upgradecost != null) {
-				upgradecost.text = weapon.properties.upgradeCost.ToString();
+			if (luck != null) {
+				luck.text = weapon.properties.luck.ToString();
 			}
 		}
 	}

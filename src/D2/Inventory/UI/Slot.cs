@@ -48,8 +48,8 @@ namespace D2.Inventory.UI
 			
 			if(item is StackableItem)
 			{
-				// True when the stack holds no more than the asked amount.
-				if(((StackableItem)item).amount <= amount)			return true;
+				// True when the stack holds at least the asked amount.
+				if(((StackableItem)item).amount >= amount)			return true;
 				return false;
 			}
 			else

@@ -8,8 +8,8 @@ using D2.Inventory;
 namespace HutongGames.PlayMaker.Actions
 {
 	/// <summary>
-	/// The Unity-style methods here are not called by the state machine, so this action does
-	/// nothing.
+	/// The Unity-style methods here are not called by the state machine; OnEnter fires the
+	/// player controller's wielded weapons once.
 	/// </summary>
 	[ActionCategory("D2")]
 	[Tooltip("Fires a weapon")]
@@ -26,6 +26,16 @@ namespace HutongGames.PlayMaker.Actions
 		void Update()
 		{		
 			
+		}
+		
+		public override void OnEnter()
+		{
+			eFPS_Controller controller = Object.FindObjectOfType(typeof(eFPS_Controller)) as eFPS_Controller;
+			if (controller != null)
+				foreach (eFPS_Weapon weapon in controller.activeWeapons)
+					weapon.Fire();
+			
+			Finish();
 		}
 	}
 }

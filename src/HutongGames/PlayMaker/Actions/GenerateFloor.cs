@@ -13,13 +13,12 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void Reset ()
 		{
-			// pathSize has a default here, but Generate is called without it.
 			pathSize = 5;
 		}
 
 		public override void OnEnter ()
 		{
-			Floor.Singleton.Generate();
+			Floor.Singleton.Generate(pathSize.Value);
 			
 			Finish ();
 		}

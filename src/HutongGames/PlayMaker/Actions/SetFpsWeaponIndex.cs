@@ -12,8 +12,8 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnEnter()
 		{
-			// Writes a static, so the index applies to every controller.
-			eFPS_Controller.WeaponIndex = weaponIndex.Value;
+			// Makes current the equipped weapon with this index, which the controllers then wield.
+			D2.Inventory.Itemized.Weapon.Current = D2.Inventory.Itemized.Weapon.Available.Find(weapon => weapon.index == weaponIndex.Value);
 
 			Finish();
 		}

@@ -70,6 +70,11 @@ namespace Lornedor.Dungeons.Random {
 				return;
 
 			blocker.enabled = blocked;
+
+			if (blocked)
+				event_Block.Trigger ();
+			else
+				event_Unblock.Trigger ();
 		}
 	}
 }
