@@ -51,7 +51,7 @@ public class eFPS_Target : eMonobehaviour
 		fov *= .5f;
 		
 		Vector3 sourcePosition = source.position;
-		Vector3 sourceDirection = source.TransformDirection(Vector3.forward);
+		Vector3 sourceDirection = eVector3.ResetElevation(source.TransformDirection(Vector3.forward));
 		Vector3 targetDirection, reducedDirection;
 		float angle;
 		float distanceSQR;
@@ -61,8 +61,8 @@ public class eFPS_Target : eMonobehaviour
 		foreach (eFPS_Target item in ActiveTargets)
 		{
 			targetDirection =  item.Transform.position - sourcePosition;
-			// Elevation is removed, so only the horizontal angle is tested while distance still
-			// counts height.
+			// Elevation is removed from both directions, so only the horizontal angle is tested
+			// (a pitched source keeps its target) while distance still counts height.
 			reducedDirection = eVector3.ResetElevation(targetDirection);
 			reducedDirection.Normalize();
 			angle = Vector3.Angle(sourceDirection, reducedDirection);
@@ -95,7 +95,7 @@ public class eFPS_Target : eMonobehaviour
 		fov *= .5f;
 
 		Vector3 sourcePosition = source.position;
-		Vector3 sourceDirection = source.TransformDirection(Vector3.forward);
+		Vector3 sourceDirection = eVector3.ResetElevation(source.TransformDirection(Vector3.forward));
 		Vector3 targetDirection, reducedDirection;
 		float angle;
 

@@ -205,7 +205,7 @@ public class eFPS_Weapon : eFPS_Monobehaviour
 		positionEnd = wieldingPositionLocal;
 		rotationEnd = wieldingRotationLocal;
 
-		wieldingInterpolation = wieldInterpolation;
+		wieldingInterpolation = unWieldInterpolation;
 
 		audioUnwield.Play(audioSource);
 	}

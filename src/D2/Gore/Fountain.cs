@@ -57,6 +57,7 @@ namespace D2.Gore
 			timer.Begin(Randomize.Float(delayRange));
 			
 			ParticleSystem.Play(true);
+			ParticleSystem.renderer.enabled = true;
 		}
 		
 		void OnDisable()

@@ -3,8 +3,9 @@ using UnityEngine;
 namespace Lornedor.StateMaps
 {
 	/// <summary>
-	/// Whether the owner's particle systems emit. Off stops and clears them (also when only
-	/// hidden); back on, a system that plays on awake plays again.
+	/// Whether the owner's particle systems run. Off stops and clears them (also when only
+	/// hidden), leaving emission as it is so a later Play shows them; back on, a system that
+	/// emits and plays on awake plays again.
 	/// </summary>
 	public class ParticlesMap : ComponentMap<ParticleSystem>
 	{
@@ -19,8 +20,6 @@ namespace Lornedor.StateMaps
 		
 		protected override void SetState (ParticleSystem obj, bool state)
 		{
-			obj.enableEmission = state;
-			
 			if (!state)
 			{
 				obj.Stop(false);

@@ -4,7 +4,8 @@ namespace HutongGames.PlayMaker.Actions
 {
 	/// <summary>
 	/// Base of the animator actions: takes the target's Animator whenever the target changes, and
-	/// holds the parameter hash each action computes once (0 until then).
+	/// holds the parameter hash each action computes once (0 until then); an everyFrame action,
+	/// left unfinished by its OnEnter, repeats it each frame.
 	/// </summary>
 	[Tooltip("Lornedor base animator action - don't use!")]
 	public class AnimatorFsmAction : LornedorFsmAction
@@ -15,6 +16,11 @@ namespace HutongGames.PlayMaker.Actions
 		override protected void CacheTarget(GameObject target)
 		{
 			animator = target == null ? null : target.GetComponent<Animator>();
+		}
+
+		public override void OnUpdate()
+		{
+			OnEnter();
 		}
 	}
 }
