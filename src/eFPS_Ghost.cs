@@ -32,13 +32,9 @@ public class eFPS_Ghost : eFPS_Monobehaviour {
 			return;
 		}
 
-		// The stomp handler is subscribed here and again below, so each stomp event may reach
-		// DoStomp twice and double the dip.
 		Stomp_Subscribe();
 		EarthQuake_Subscribe();
 		Bomb_Subscribe();
-
-		controller.event_Stomp.Subscribe((Subscription.FloatDelegate)DoStomp);
 
 		// reset
 		pivotSecondary.eulerAngles = Vector3.zero;

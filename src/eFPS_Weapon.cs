@@ -446,10 +446,6 @@ public class eFPS_Weapon : eFPS_Monobehaviour
 			}
 		}
 
-		if (ghost != null) {
-			ghost.Fire();
-		}
-
 	}
 
 	/// <summary>

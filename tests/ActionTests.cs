@@ -167,14 +167,14 @@ public class ActionTests : GameTest
 		fsm.Fsm.AddState("Read", new GetFloatData { referenceName = "hp", variable = read }, new GetFloatData { referenceName = "none", variable = other },
 			new IntEquals { integer1 = value, intVariables = new FsmInt[] { 1, 3 }, anyEqual = new FsmEvent("MATCH"), noneEqual = new FsmEvent("MISS"), storeResult = any, everyFrame = true })
 			.AddTransition("MATCH", "Matched").AddTransition("MISS", "Missed");
-		fsm.Fsm.AddState("Matched", new FSMTest { storeString = text, format = "HH:mm" }).AddTransition("AGAIN", "Read");
+		fsm.Fsm.AddState("Matched", new FSMTest { storeString = text, format = "yyyy" }).AddTransition("AGAIN", "Read");
 		fsm.Fsm.AddState("Missed");
 		Engine.Frame();
 		Assert.Equal(4.5f, read.Value);
 		Assert.Equal(0f, other.Value);
 		Assert.True(any.Value);
 		Assert.Equal("Matched", fsm.Fsm.ActiveStateName);
-		Assert.Equal("HH:mm", text.Value);
+		Assert.Equal(System.DateTime.Now.Year.ToString(), text.Value);
 		value.Value = 2;
 		fsm.SendEvent("AGAIN");
 		Assert.False(any.Value);

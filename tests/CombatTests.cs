@@ -232,7 +232,8 @@ public class CombatTests : GameTest
 	}
 
 	/// <summary>
-	/// J10 / J7: DamageSparker and DamageSquirter (via CachedGore) show pooled gore at the impact facing the origin until it dies; PuddleCollider lays max + 1 puddles.
+	/// J10 / J7: DamageSparker and DamageSquirter (via CachedGore) show pooled gore at the impact facing the origin until it dies; PuddleCollider lays max + 1 puddles on the ground, the one past
+	/// the pool's two as well.
 	/// </summary>
 	[Fact]
 	public void HitsAndFallsSpawnPooledGore ()
@@ -270,13 +271,13 @@ public class CombatTests : GameTest
 			ground.transform.localScale = new Vector3(20, 2, 20);
 			GameObject gib = Make("Gib", null, typeof(BoxCollider), typeof(Rigidbody), typeof(PuddleCollider));
 			gib.layer = 8;
-			gib.GetComponent<PuddleCollider>().max = 1;
+			gib.GetComponent<PuddleCollider>().max = 2;
 			for (int i = 0; i < 3; i++)
 			{
 				gib.transform.position = new Vector3(i, 1, 3);
 				Engine.Frame(30);
 			}
-			Assert.Equal(new[] { Vector3.forward * 3, new Vector3(1, 0, 3) }, Shown<Puddle>().Select(p => p.transform.position).OrderBy(p => p.x));
+			Assert.Equal(new[] { Vector3.forward * 3, new Vector3(1, 0, 3), new Vector3(2, 0, 3) }, Shown<Puddle>().Select(p => p.transform.position).OrderBy(p => p.x));
 		}
 		finally
 		{
@@ -512,7 +513,7 @@ public class CombatTests : GameTest
 	}
 
 	/// <summary>
-	/// J36: in a PlayMakerFSM, enemies are picked, spawned, counted and pooled again, GetClosestPlayer finds the player, SpawnCachedObject reuses the pooled one.
+	/// J36: in a PlayMakerFSM, enemies are picked, spawned, counted and pooled again, GetClosestPlayer finds the near player, SpawnCachedObject reuses the pooled one.
 	/// </summary>
 	[Fact]
 	public void FsmActorActionsSpawnCountAndReturnEnemies ()
@@ -520,7 +521,9 @@ public class CombatTests : GameTest
 		try
 		{
 			GameObject prefab = Grunt();
+			new GameObject("Far").AddComponent<Player>().transform.position = Vector3.forward * 50;
 			Player player = new GameObject("Player").AddComponent<Player>();
+			player.transform.position = Vector3.right * 2;
 			FsmGameObject config = new FsmGameObject(), spawned = new FsmGameObject(), closest = new FsmGameObject(), again = new FsmGameObject();
 			FsmInt outCount = new FsmInt(), backCount = new FsmInt();
 			PlayMakerFSM fsm = new GameObject("Director").AddComponent<PlayMakerFSM>();

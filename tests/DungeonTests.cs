@@ -106,14 +106,15 @@ public class DungeonTests : GameTest, IDisposable
 	static void Join (Exit a, Exit b) { a.attachedRoom = b.owner; b.attachedRoom = a.owner; }
 
 	/// <summary>
-	/// The path is cap, then connector and room pairs ending in boss and cap, each pair joined exit to exit; no rooms
-	/// overlap; the start is current; only the floor's rooms are out of the pool, each with a minimap marker.
+	/// The path is the start (a cap unless rebuilt from another room), then connector and room pairs ending in boss and cap,
+	/// each pair joined exit to exit; no rooms overlap; the start is current; only the floor's rooms are out of the pool,
+	/// each with a minimap marker.
 	/// </summary>
-	static void AssertFloor (Floor floor, int pathSize)
+	static void AssertFloor (Floor floor, int pathSize, Room.Type start = Room.Type.Cap)
 	{
 		Assert.Equal(2 * pathSize + 1, floor.pathRooms.Count);
 		Assert.Equal(floor.pathRooms.Count + floor.altRooms.Count, floor.rooms.Count);
-		Assert.True(floor.pathRooms[0].type == Room.Type.Cap && floor.pathRooms[0].isStart);
+		Assert.True(floor.pathRooms[0].type == start && floor.pathRooms[0].isStart);
 		Assert.True(floor.pathRooms[2 * pathSize].type == Room.Type.Cap && !floor.pathRooms[2 * pathSize].isStart);
 		Assert.Equal(Room.Type.Boss, floor.pathRooms[2 * pathSize - 2].type);
 		for (int i = 0; i + 1 < floor.pathRooms.Count; i++)
@@ -138,7 +139,7 @@ public class DungeonTests : GameTest, IDisposable
 	/// <summary>
 	/// J13: Floor.Generate(n) chains start cap, connectors, rooms, boss and end cap into a joined path with branches,
 	/// no two rooms overlapping, fills the minimap and fires Event_GenerationComplete; a new floor starts from the
-	/// current room and returns the others to the pool.
+	/// current room, hangs no branch on it and returns the others to the pool.
 	/// </summary>
 	[Fact]
 	public void FloorGeneratesJoinedPathWithoutOverlapAndRebuildsFromCurrentRoom ()
@@ -154,12 +155,13 @@ public class DungeonTests : GameTest, IDisposable
 		AssertFloor(floor, 5);
 		Assert.NotEmpty(floor.altRooms);
 
-		Room start = Room.Current;
+		Room start = Room.Current = floor.pathRooms[2];
 		floor.Generate(3);
 		for (int i = 0; i < 200 && done == 1; i++) Engine.Frame();
 		Assert.Equal(2, done);
-		AssertFloor(floor, 3);
+		AssertFloor(floor, 3, Room.Type.Room);
 		Assert.Same(start, floor.rooms[0]);
+		Assert.Single(start.exits, e => e.attachedRoom != null);
 	}
 
 	/// <summary>

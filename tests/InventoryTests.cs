@@ -112,7 +112,8 @@ public class InventoryTests : GameTest, System.IDisposable
 	}
 
 	/// <summary>
-	/// GridTransform mend: a 3 x 3 item dropped over a 1 x 1 one (no corner of it inside) overlaps, so it is refused and goes back where it was.
+	/// GridTransform mend: a 3 x 3 item dropped over a 1 x 1 one (no corner of it inside) overlaps, so it is refused and goes back where it was;
+	/// a press at the centre of the 1 x 1 item's cell lifts it.
 	/// </summary>
 	[Fact]
 	public void LargeItemDroppedOverSmallOneIsRefused ()
@@ -127,10 +128,13 @@ public class InventoryTests : GameTest, System.IDisposable
 		Assert.Same(large, grid.ItemAtGrid(new Vector2(6, 6)).item);
 		Assert.Null(grid.ItemAtGrid(new Vector2(2, 2)));
 		Assert.Null(Item.Selected);
+		Drag(Cell(3, 3), Cell(5, 5));
+		Assert.Same(small, grid.ItemAtGrid(new Vector2(5, 5)).item);
 	}
 
 	/// <summary>
-	/// J18: Blueprints load only the active blueprints under their path (Catelog all under Items); a weapon's stats follow quality, upgrade and its recipe.
+	/// J18: Blueprints load only the active blueprints under their path (Catelog all under Items); a weapon's stats follow quality, upgrade and its recipe,
+	/// whose quality is rolled over the result's levels.
 	/// </summary>
 	[Fact]
 	public void BlueprintsLoadActiveOnesAndWeaponStatsFollowLevels ()
@@ -151,6 +155,7 @@ public class InventoryTests : GameTest, System.IDisposable
 		Assert.Equal(12, w.properties.clipSize);
 		Assert.Equal(6, gun.baseProperties.clipSize);
 
+		Assert.Equal(new[] { 0, 1 }, Enumerable.Range(0, 40).Select(i => ((ConditionedItem)plan.CreateItem()).quality).Distinct().OrderBy(q => q));
 		D2.Inventory.Itemized.CraftRecipe recipe = (D2.Inventory.Itemized.CraftRecipe)plan.CreateItem();
 		recipe.quality = 1;
 		Weapon made = (Weapon)recipe.CraftItem();
@@ -232,7 +237,7 @@ public class InventoryTests : GameTest, System.IDisposable
 	}
 
 	/// <summary>
-	/// J21 / J38: a crafter greys its resource icon and craft button while the grid lacks parts; with enough spread over two stacks,
+	/// J21 / J38: a crafter greys its resource icon (hidden until a recipe is set) and craft button while the grid lacks parts; with enough spread over two stacks,
 	/// ProcessRecipe crafts the result and uses up recipe and both stacks.
 	/// </summary>
 	[Fact]
@@ -256,6 +261,8 @@ public class InventoryTests : GameTest, System.IDisposable
 		UILabel button = Make("Craft", bench.transform, typeof(UILabel), typeof(UIEnabler), typeof(CraftButton)).GetComponent<UILabel>();
 		Crafter crafter = bench.AddComponent<Crafter>();
 		crafter.inventory = grid;
+		Engine.Frame();
+		Assert.False(icon.activeSelf);
 		Assert.False(schematic.ItemAdd(part.CreateItem()));
 		Assert.True(schematic.ItemAdd(plan.CreateItem()));
 		Engine.Frame();
@@ -411,7 +418,7 @@ public class InventoryTests : GameTest, System.IDisposable
 
 	/// <summary>
 	/// J38: entering a table beside a chest (OnTableEnter) runs GetChestStatus, ChestIsOpen, TableIsOpen and ItemIsOfType in turn,
-	/// which goes on to UILabelText only once a weapon is the selected item.
+	/// which goes on to UILabelText only once an upgradable item (a weapon) is the selected item.
 	/// </summary>
 	[Fact]
 	public void InventoryActionsFollowChestTableAndSelectedItem ()
@@ -425,7 +432,7 @@ public class InventoryTests : GameTest, System.IDisposable
 		fsm.Fsm.AddState("Idle").AddTransition("OnEvent", "Chest");
 		fsm.Fsm.AddState("Chest", new GetChestStatus { chestActive = open }, new ChestIsOpen { chestOpenEvent = Go }).AddTransition("GO", "Table");
 		fsm.Fsm.AddState("Table", new TableIsOpen { tableOpenEvent = Go }).AddTransition("GO", "Item");
-		fsm.Fsm.AddState("Item", new ItemIsOfType { type = ItemType.Weapon, itemTypeEvent = Go }).AddTransition("GO", "Label").AddTransition("AGAIN", "Item");
+		fsm.Fsm.AddState("Item", new ItemIsOfType { type = ItemType.Upgradable, itemTypeEvent = Go }).AddTransition("GO", "Label").AddTransition("AGAIN", "Item");
 		fsm.Fsm.AddState("Label", new UILabelText { label = label, text = "Armed" });
 		fsm.gameObject.AddComponent<OnTableEnter>().fsm = fsm;
 		Item.Selected = Print<BP.CraftRecipe>("Plan").CreateItem();
@@ -476,9 +483,9 @@ public class InventoryTests : GameTest, System.IDisposable
 	static Vector2 At (float x, float y) { return new Vector2(640 + x, 360 + y); }
 
 	/// <summary>
-	/// The screen point inside cell (x, y) of a grid made by MakeGrid.
+	/// The screen point at the centre of cell (x, y) of a grid made by MakeGrid.
 	/// </summary>
-	static Vector2 Cell (int x, int y) { return At(x * 40 - 190, y * 40 - 190); }
+	static Vector2 Cell (int x, int y) { return At(x * 40 - 180, y * 40 - 180); }
 
 	static void Drag (Vector2 from, Vector2 to)
 	{

@@ -275,18 +275,26 @@ public class PlayerTests : GameTest
 	}
 
 	/// <summary>
-	/// J2: a stomp source beside the player dips the view, and Z on the EffectTester bombs it into a roll that settles.
+	/// J2: a stomp source beside the player dips the view, and the weapon as much as one DoStomp; Z on the EffectTester bombs
+	/// the view into a roll that settles.
 	/// </summary>
 	[Fact]
 	public void StompDipsViewAndBombRollsItUntilItSettles ()
 	{
 		Rig();
+		guns[0].ghost.properties.ShakeSpeed = 0;
+		Transform model = guns[0].ghost.pivotPrimary;
 		Engine.Frame(10);
 		Make("Stomp", null, typeof(eFps_StompSource));
 		Engine.Frame();
 		Assert.True(pov.transform.localPosition.y < -0.5f, "dip " + pov.transform.localPosition.y);
+		float dip = model.localRotation.x;
 		Engine.Frame(60);
 		Assert.Equal(0, pov.transform.localPosition.y, 2);
+		float rest = model.localRotation.x;
+		guns[0].ghost.DoStomp(1);
+		Engine.Frame();
+		Assert.Equal(dip, model.localRotation.x - rest, 0.0001f);
 		Make("Tester", null, typeof(EffectTester)).GetComponent<EffectTester>().controller = controller;
 		Input.Set("Z", true);
 		Engine.Frame(3);
@@ -322,7 +330,8 @@ public class PlayerTests : GameTest
 	}
 
 	/// <summary>
-	/// J3: a shot flashes the muzzle and ejects a pooled shell that goes back after its time; an empty clip clicks.
+	/// J3: a shot flashes the muzzle, kicks the weapon and ejects a pooled shell that goes back after its time; an empty clip clicks
+	/// and a dry fire kicks -0.1 as far.
 	/// </summary>
 	[Fact]
 	public void ShotFlashesMuzzleEjectsShellAndEmptyClipClicks ()
@@ -349,6 +358,8 @@ public class PlayerTests : GameTest
 		Engine.Frame(2);
 		Input.Set("mouse 0", false);
 		Assert.True(flash.enabled);
+		Engine.Frame();
+		float kick = guns[0].ghost.pivotSecondary.localPosition.z;
 		eFPS_Shell live = Object.FindObjectsOfType<eFPS_Shell>().Single(s => s.enabled);
 		Assert.True(live.Rigidbody.velocity.z >= 1, "shell " + live.Rigidbody.velocity);
 		Engine.Frame(10);
@@ -360,6 +371,11 @@ public class PlayerTests : GameTest
 		Engine.Frame(10);
 		Assert.Equal(0, Item.Current.clip);
 		Assert.True(click.isPlaying);
+		Input.Set("mouse 0", false);
+		Engine.Frame(60);
+		guns[0].DryFire();
+		Engine.Frame();
+		Assert.Equal(-0.1f * kick, guns[0].ghost.pivotSecondary.localPosition.z, 0.0001f);
 	}
 
 	/// <summary>

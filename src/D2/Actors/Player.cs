@@ -54,11 +54,26 @@ namespace D2.Actors
         }
 
         /// <summary>
-        /// Always returns the first active player or null; the transform argument is not used.
+        /// Returns the active player closest to the transform, or null when none is active.
         /// </summary>
         public static Player FindClosest(Transform transform)
         {
-            return Active.Count == 0 ? null : Active[0];
+            Player closest = null;
+            float distance = Mathf.Infinity;
+
+            foreach (Player player in Active)
+            {
+                float distanceSQR = (player.transform.position - transform.position).sqrMagnitude;
+                if (distanceSQR >= distance)
+                {
+                    continue;
+                }
+
+                closest = player;
+                distance = distanceSQR;
+            }
+
+            return closest;
         }
     }
 }

@@ -207,10 +207,12 @@ namespace Lornedor.Caches
 					obj = queue.Dequeue();
 				}
 				
-				// An empty queue means the pool grows by one new instance rather than failing.
+				// An empty queue means the pool grows by one new instance rather than failing. It
+				// goes through Return first, so it comes out disabled as a pooled one does.
 				if (obj == null)
 				{
-					obj = instantiatedPrefab;
+					Return(instantiatedPrefab);
+					obj = queue.Dequeue();
 				}
 				
 				if (obj != null)

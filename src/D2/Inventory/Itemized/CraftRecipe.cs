@@ -9,10 +9,11 @@ namespace D2.Inventory.Itemized
         
         public CraftRecipe(Blueprinting.Blueprint blueprint) : base(blueprint)
         {
-            // The quality is rolled only if the blueprint is Conditioned. Integer(maxQuality) is
-            // used as the range for the level.
-            if (blueprint is Blueprinting.Conditioned)
-                qualityLevel = Lornedor.Randomize.Integer (((Blueprinting.Conditioned)blueprint).maxQuality);
+            // The quality is rolled only if the crafted blueprint (the result) is Conditioned.
+            // Integer(maxQuality) is used as the range for the level.
+            var result = ((Blueprinting.CraftRecipe)blueprint).result;
+            if (result is Blueprinting.Conditioned)
+                qualityLevel = Lornedor.Randomize.Integer (((Blueprinting.Conditioned)result).maxQuality);
         }
 
         public Item CraftItem()

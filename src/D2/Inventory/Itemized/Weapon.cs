@@ -9,7 +9,7 @@ namespace D2.Inventory.Itemized
     /// A weapon item. Its stats are rebuilt from its blueprint, its quality, its upgrade level and
     /// its mods.
     /// </summary>
-    public class Weapon : Item, ConditionedItem, ModableItem
+    public class Weapon : Item, ConditionedItem, ModableItem, UpgradableItem
     {
         /// <summary>
         /// Available holds the equipped weapons and Current the one in use. NextEquipedWeapon

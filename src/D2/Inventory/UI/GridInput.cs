@@ -30,8 +30,8 @@ namespace D2.Inventory.UI
 		
 		/// <summary>
 		/// Maps a local point to a cell: it shifts the collider's corner to 0, normalises, scales
-		/// by the grid size and rounds. With a 400-wide collider and 10 columns, x = -180 gives
-		/// cell 0.5, which rounds to 0.
+		/// by the grid size and takes the cell that holds the point. With a 400-wide collider and
+		/// 10 columns, x = -180 gives 0.5, which is in cell 0.
 		/// </summary>
 		public Vector2 PositionToGrid( Vector2 position )
 		{
@@ -44,8 +44,8 @@ namespace D2.Inventory.UI
 			position.y /= size.y;
 			position.x *= grid.size.x;
 			position.y *= grid.size.y; 
-			position.x  = (float)Mathf.RoundToInt(position.x);
-			position.y  = (float)Mathf.RoundToInt(position.y);
+			position.x  = (float)Mathf.FloorToInt(position.x);
+			position.y  = (float)Mathf.FloorToInt(position.y);
 			return position;
 		}
 	

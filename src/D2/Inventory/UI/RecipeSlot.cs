@@ -39,13 +39,15 @@ namespace D2.Inventory.UI
 			}
 		}		
 		/// <summary>
-		/// Greys the icon by disabling it when the resource is missing.
+		/// Greys the icon by disabling it when the resource is missing. The slot is refreshed
+		/// first, so the icon is shown and its widgets hear the change.
 		/// </summary>
 		public bool isAvailable
 		{
 			set
 			{
 				if(icon == null)											return;
+				Refresh();
 				icon.enabled = value;
 			}
 		}

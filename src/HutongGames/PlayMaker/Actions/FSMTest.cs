@@ -22,8 +22,7 @@ namespace HutongGames.PlayMaker.Actions
 		
 		public override void OnEnter()
 		{
-			// Stores the format string itself, not a formatted time.
-			storeString.Value = format.Value;
+			storeString.Value = System.DateTime.Now.ToString(format.Value);
 			Finish();
 		}
 	}

@@ -357,8 +357,7 @@ namespace Lornedor.Dungeons.Random {
 			pathRooms.Clear ();
 			altRooms.Clear ();
 
-			// Resets pathIndex to 0, though Generate begins branches from index 2.
-			pathIndex = 0;
+			pathIndex = 2;
 			return true;
 		}
 
