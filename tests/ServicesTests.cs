@@ -399,7 +399,7 @@ public class ServicesTests : GameTest
 	}
 
 	/// <summary>
-	/// J30: TrackBlender makes its tracks' weights fractions of their total; a TrackTarget's volume falls with listener distance and it is listed under its key only while enabled.
+	/// J30: TrackBlender makes its tracks' weights fractions of their total; a TrackTarget's volume falls with listener distance and it is listed under its key only while enabled; each track plays at its weight times its key's target volume.
 	/// </summary>
 	[Fact]
 	public void TrackBlenderWeightsAndTrackTargetVolume ()
@@ -409,14 +409,23 @@ public class ServicesTests : GameTest
 		Track calm = Make("Calm", mix.transform, typeof(Track)).GetComponent<Track>();
 		Track fight = Make("Fight", mix.transform, typeof(Track)).GetComponent<Track>();
 		fight.weight = 0.6f;
+		calm.key = "Calm";
+		fight.key = "Fight";
 		mix.AddComponent<TrackBlender>();
 		Assert.Equal(0.25, calm.weight, 0.0001);
 		Assert.Equal(0.75, fight.weight, 0.0001);
 
 		TrackTarget target = Add<TrackTarget>(new GameObject("Arena"), t => t.key = "Fight");
 		target.transform.position = new Vector3(0, 0, 10);
-		Engine.Frame();
+		TrackTarget cave = Add<TrackTarget>(new GameObject("Cave"), t => t.key = "Calm");
+		cave.transform.position = new Vector3(0, 0, 40);
+		Engine.Frame(2);
 		Assert.Equal(1 - 84f / 884f, target.volume, 0.001);
+		Assert.Equal(0.75 * (1 - 84f / 884f), fight.GetComponent<AudioSource>().volume, 0.001);
+		Assert.Equal(0, calm.GetComponent<AudioSource>().volume);
+		cave.transform.position = Vector3.zero;
+		Engine.Frame(2);
+		Assert.Equal(0.25, calm.GetComponent<AudioSource>().volume, 0.001);
 		Assert.Contains(target, TrackTarget.TargetsTable["Fight"]);
 		target.enabled = false;
 		Assert.DoesNotContain(target, TrackTarget.TargetsTable["Fight"]);

@@ -42,6 +42,23 @@ namespace D2.Audio.TrackBlenders
 
         private void Update()
         {
+            // Each track plays at its weight times the loudest enabled target under its key, and
+            // is silent when its key has none.
+            foreach (var t in tracksTable.Values)
+            {
+                var volume = 0.0f;
+                List<TrackTarget> targets;
+
+                if (TrackTarget.TargetsTable.TryGetValue(t.key, out targets))
+                {
+                    foreach (var target in targets)
+                    {
+                        volume = Mathf.Max(volume, target.volume);
+                    }
+                }
+
+                t.GetComponent<AudioSource>().volume = t.weight * volume;
+            }
         }
     }
 }
