@@ -336,20 +336,24 @@ public class CombatTests : GameTest
 	}
 
 	/// <summary>
-	/// J9: a DamageParticleEmitter hit floats a rounded-up fading number on the UI plane; labels left over go back to the monitor's pool and are reused.
+	/// J9: a monitor disables itself while no camera is tagged main; a DamageParticleEmitter hit floats a rounded-up fading number on the
+	/// UI plane; labels left over go back to the monitor's pool and are reused.
 	/// </summary>
 	[Fact]
 	public void DamageNumbersFloatFadeAndReuseLabels ()
 	{
 		DamageParticleMonitor.Particle.Active.Clear();
-		Make("Eye", null, typeof(Camera)).tag = "MainCamera";
+		GameObject eye = Make("Eye", null, typeof(Camera));
 		GameObject ui = new GameObject("UI Root");
 		Make("UI Camera", ui.transform, typeof(Camera), typeof(UICamera)).GetComponent<Camera>().orthographic = true;
 		GameObject number = GameObject.CreatePrefab("Number");
 		number.AddComponent<UILabel>();
+		DamageParticle prefab = number.AddComponent<DamageParticle>();
+		Assert.False(Add<DamageParticleMonitor>(Make("Unseen", ui.transform), m => m.prefab = prefab).enabled);
+		eye.tag = "MainCamera";
 		GameObject numbers = Make("Numbers", ui.transform);
 		numbers.transform.position = new Vector3(0, 0, 5);
-		Add<DamageParticleMonitor>(numbers, m => { m.prefab = number.AddComponent<DamageParticle>(); m.aliveTimeRange = Vector2.one; });
+		Add<DamageParticleMonitor>(numbers, m => { m.prefab = prefab; m.aliveTimeRange = Vector2.one; });
 		GameObject crate = Make("Crate", null, typeof(BoxCollider), typeof(DamageParticleEmitter));
 		crate.transform.position = Vector3.forward * 10;
 		Damage hit = new Damage { amount = 1.2f, impact = new Vector3(0, 0, 9.5f) };

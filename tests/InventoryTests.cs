@@ -470,7 +470,6 @@ public class InventoryTests : GameTest, System.IDisposable
 		cam.transform.position = new Vector3(0, 0, -10);
 		cam.orthographic = true;
 		cam.orthographicSize = 360;
-		UICamera.currentCamera = cam;
 	}
 
 	static Vector2 At (float x, float y) { return new Vector2(640 + x, 360 + y); }

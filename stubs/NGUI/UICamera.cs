@@ -10,7 +10,7 @@ public class UICamera : MonoBehaviour
 	const float doubleClickTime = 0.25f;
 
 	/// <summary>
-	/// The camera of the last delivered event.
+	/// The camera of the last delivered event; set to this one's camera every frame.
 	/// </summary>
 	public static Camera currentCamera;
 
@@ -27,6 +27,11 @@ public class UICamera : MonoBehaviour
 	internal static GameObject hovered;
 	static GameObject pressed, lastClicked;
 	static float lastClickTime = float.NegativeInfinity;
+
+	void Update ()
+	{
+		currentCamera = camera;
+	}
 
 	/// <summary>
 	/// Stand-in only: the pointer goes down (down = true) or up at a screen point.

@@ -33,11 +33,10 @@ namespace UnityEngine
 	/// </summary>
 	public enum KeyCode
 	{
-		None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		None, A, C, D, E, Q, R, S, W, Z,
 		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		Space, Return, Escape, Tab, LeftShift, RightShift, LeftControl, UpArrow, DownArrow, LeftArrow, RightArrow,
-		Mouse0, Mouse1, Mouse2,
-		JoystickButton0, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4, JoystickButton5,
+		Space, Return, LeftShift,
+		JoystickButton0 = 330, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4, JoystickButton5,
 		JoystickButton6, JoystickButton7, JoystickButton8, JoystickButton9, JoystickButton10, JoystickButton11,
 		JoystickButton12, JoystickButton13, JoystickButton14, JoystickButton15, JoystickButton16, JoystickButton17,
 		JoystickButton18, JoystickButton19

@@ -15,15 +15,8 @@ namespace UnityEngine
 		public int cullingMask = -1;
 		public Rect rect = new Rect(0, 0, 1, 1);
 
-		/// <summary>The first enabled camera tagged "MainCamera", else the first enabled camera.</summary>
-		public static Camera main
-		{
-			get
-			{
-				List<Camera> all = Engine.Live<Camera>();
-				return all.FirstOrDefault(c => c.CompareTag("MainCamera")) ?? all.FirstOrDefault();
-			}
-		}
+		/// <summary>The first enabled camera tagged "MainCamera"; null when there is none.</summary>
+		public static Camera main { get { return Engine.Live<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); } }
 
 		public static Camera mainCamera { get { return main; } }
 
