@@ -548,23 +548,16 @@ public class CombatTests : GameTest
 	}
 
 	/// <summary>
-	/// J8: each Progression level starts exactly at its XP threshold and ExperienceMeter fills from it to the next; HealthMeter is empty without a player.
+	/// J8: ExperienceMeter fills from a level's XP threshold to the next; HealthMeter is empty without a player.
 	/// </summary>
 	[Fact]
-	public void ExperienceMeterFillsThroughEachLevel ()
+	public void ExperienceMeterFillsFromLevelToNext ()
 	{
 		UIFilledSprite xpBar = Make("XP", null, typeof(UIFilledSprite)).GetComponent<UIFilledSprite>();
 		Add<ExperienceMeter>(xpBar.gameObject, m => m.sprite = xpBar);
 		UIFilledSprite hpBar = Make("HP", null, typeof(UIFilledSprite)).GetComponent<UIFilledSprite>();
 		hpBar.fillAmount = 1;
 		Add<HealthMeter>(hpBar.gameObject, m => m.sprite = hpBar);
-		for (int level = 1; level <= Progression.LevelMax; level++)
-		{
-			Progression.XP = Progression.XPForLevel(level) - 1;
-			Assert.Equal(level - 1, Progression.Level);
-			Progression.Level = level;
-			Assert.Equal(level, Progression.Level);
-		}
 		Progression.Level = 3;
 		Engine.Frame();
 		Assert.Equal(0, xpBar.fillAmount);

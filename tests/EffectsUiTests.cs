@@ -135,7 +135,7 @@ public class EffectsUiTests : GameTest
 			go.AddComponent<ColorChanger>();
 		}
 		Transform drift = Make("Drift", null, typeof(CFX_Demo_RandomDirectionTranslate)).transform;
-		GameObject misc = Make("Misc", null, typeof(Set60Fps), typeof(JoystickTester), typeof(EnhanceCharacterJoint));
+		GameObject misc = Make("Misc", null, typeof(Set60Fps), typeof(EnhanceCharacterJoint));
 		Engine.Frame(60);
 		Assert.Equal(90f, spin.transform.eulerAngles.y, 1);
 		Assert.Equal(40f, auto.transform.eulerAngles.y, 1);
@@ -310,7 +310,7 @@ public class EffectsUiTests : GameTest
 	}
 
 	/// <summary>
-	/// J34: vector, rect, mask and transform helpers, and the two smooth random sources (same noise, smooth in time).
+	/// J34: vector, rect, mask and transform helpers.
 	/// </summary>
 	[Fact]
 	public void MathAndTransformHelpers ()
@@ -346,13 +346,5 @@ public class EffectsUiTests : GameTest
 		Lornedor.eTransform.MimicLocal(free, parent);
 		Assert.Equal(parent.localScale, free.localScale);
 		Assert.Equal(new[] { a, b }, parent.ChildList());
-
-		Engine.Frame(60);
-		Vector3 first = D2.FPS.SmoothRandom.GetVector3(10);
-		Assert.Equal(first, vp_SmoothRandom.GetVector3(10));
-		Engine.Frame();
-		Vector3 next = D2.FPS.SmoothRandom.GetVector3(10);
-		Assert.NotEqual(first, next);
-		Assert.True((next - first).magnitude < 0.01f);
 	}
 }

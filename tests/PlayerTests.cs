@@ -225,9 +225,15 @@ public class PlayerTests : GameTest
 		VirtualInput.CurrentMedium = VirtualInput.Medium.Joystick;
 		Assert.Equal(new[] { false, false, true }, new[] { keys.enabled, touch.enabled, pad.enabled });
 		Application.platform = RuntimePlatform.WindowsPlayer;
-		Input.SetAxis("Joystick Axis 2", -1);
-		Engine.Frame(20);
-		Application.platform = RuntimePlatform.LinuxPlayer;
+		try
+		{
+			Input.SetAxis("Joystick Axis 2", -1);
+			Engine.Frame(20);
+		}
+		finally
+		{
+			Application.platform = RuntimePlatform.LinuxPlayer;
+		}
 		Assert.True(player.transform.position.z > 1, "moved " + player.transform.position);
 	}
 
