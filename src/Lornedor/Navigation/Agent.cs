@@ -2,15 +2,13 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-namespace Lornedor.Navigation
-{
+namespace Lornedor.Navigation {
 	/// <summary>
 	/// Finds the shortest clear path from a source to a target, straight or through the waypoints
 	/// of the current map, and gives the next point to head for.
 	/// </summary>
 	[Serializable]
-	public class Agent
-	{
+	public class Agent {
 		[NonSerialized] private List<Vector3> path = new List<Vector3>();
 		
 		/// <summary>
@@ -21,8 +19,7 @@ namespace Lornedor.Navigation
 		/// <summary>
 		/// Marks the last path found, from the source on.
 		/// </summary>
-		public void Draw (Transform source)
-		{
+		public void Draw(Transform source) {
 			if (source == null || path.Count == 0) return;
 			
 			Gizmos.color = Color.green;
@@ -34,15 +31,13 @@ namespace Lornedor.Navigation
 		/// Searches the shortest path over clear legs (Dijkstra) from source through any waypoints
 		/// of Map.Current to target; true and waypoint set when there is one.
 		/// </summary>
-		public bool HasWayoint (Transform source, Transform target)
-		{
+		public bool HasWayoint(Transform source, Transform target) {
 			path.Clear();
 			if (source == null || target == null) return false;
 			
 			List<Vector3> points = new List<Vector3>();
 			points.Add(source.position);
-			if (Map.Current != null)
-			{
+			if (Map.Current != null) {
 				foreach (Transform node in Map.Current.transform) points.Add(node.position);
 			}
 			points.Add(target.position);
@@ -53,11 +48,9 @@ namespace Lornedor.Navigation
 			bool[] done = new bool[count];
 			for (int i = 1; i < count; i++) cost[i] = Mathf.Infinity;
 			
-			while (true)
-			{
+			while (true) {
 				int current = -1;
-				for (int i = 0; i < count; i++)
-				{
+				for (int i = 0; i < count; i++) {
 					if (!done[i] && cost[i] < Mathf.Infinity && (current < 0 || cost[i] < cost[current])) current = i;
 				}
 				
@@ -65,8 +58,7 @@ namespace Lornedor.Navigation
 				if (current == count - 1) break;
 				done[current] = true;
 				
-				for (int i = 1; i < count; i++)
-				{
+				for (int i = 1; i < count; i++) {
 					float next = cost[current] + Vector3.Distance(points[current], points[i]);
 					if (done[i] || next >= cost[i] || !Clear(points[current], points[i], source, target)) continue;
 					cost[i] = next;
@@ -83,14 +75,12 @@ namespace Lornedor.Navigation
 		/// A leg is clear when no fixed solid collider crosses it: triggers, bodies, character
 		/// controllers and the source's and target's own colliders do not block.
 		/// </summary>
-		static bool Clear (Vector3 start, Vector3 end, Transform source, Transform target)
-		{
+		static bool Clear(Vector3 start, Vector3 end, Transform source, Transform target) {
 			RaycastHit hit;
 			Vector3 direction = (end - start).normalized;
 			float length = Vector3.Distance(start, end);
 			float travelled = 0f;
-			while (travelled < length && Physics.Linecast(start + direction * travelled, end, out hit))
-			{
+			while (travelled < length && Physics.Linecast(start + direction * travelled, end, out hit)) {
 				Collider collider = hit.collider;
 				
 				if (!collider.isTrigger && collider.attachedRigidbody == null && !(collider is CharacterController)
