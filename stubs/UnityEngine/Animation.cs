@@ -1,25 +1,14 @@
-// Stand-in for UnityEngine's Animation and Animator (engine not available here): they keep what plays and the parameters set; nothing moves.
+// Stand-in for UnityEngine's Animation and Animator (engine not available here): the animator keeps the parameters set; nothing moves.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	/// <summary>
-	/// Legacy animation player: remembers the clip playing until Stop.
+	/// Legacy animation player; nothing plays.
 	/// </summary>
 	public sealed class Animation : Behaviour
 	{
-		[NonSerialized] private string playing;
-
-		public bool isPlaying { get { return playing != null; } }
-
-		public bool Play (string name) { playing = name; return true; }
-
-		public bool IsPlaying (string name) { return playing == name; }
-
-		public void Stop () { playing = null; }
-
-		public void Stop (string name) { if (playing == name) playing = null; }
 	}
 
 	/// <summary>
@@ -40,16 +29,12 @@ namespace UnityEngine
 		private T Get<T> (int id) { return values.TryGetValue(id, out object v) && v is T t ? t : default(T); }
 
 		public bool GetBool (int id) { return Get<bool>(id); }
-		public bool GetBool (string name) { return GetBool(StringToHash(name)); }
 		public void SetBool (int id, bool value) { values[id] = value; }
-		public void SetBool (string name, bool value) { SetBool(StringToHash(name), value); }
 		public float GetFloat (int id) { return Get<float>(id); }
 		public float GetFloat (string name) { return GetFloat(StringToHash(name)); }
 		public void SetFloat (int id, float value) { values[id] = value; }
 		public void SetFloat (string name, float value) { SetFloat(StringToHash(name), value); }
 		public int GetInteger (int id) { return Get<int>(id); }
-		public int GetInteger (string name) { return GetInteger(StringToHash(name)); }
 		public void SetInteger (int id, int value) { values[id] = value; }
-		public void SetInteger (string name, int value) { SetInteger(StringToHash(name), value); }
 	}
 }

@@ -24,8 +24,6 @@ namespace UnityEngine
 		public readonly Type[] types;
 
 		public RequireComponent (Type type) { types = new[] { type }; }
-
-		public RequireComponent (Type type, Type type2) { types = new[] { type, type2 }; }
 	}
 
 	/// <summary>

@@ -23,7 +23,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool loop, mute;
+		public bool loop;
 		[NonSerialized] private float clipEnd = -1, oneShotEnd = -1;
 		[NonSerialized] private bool looping;
 

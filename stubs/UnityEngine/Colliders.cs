@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's colliders and CharacterController (engine not available here): only the members the game calls.
-// Shapes are world boxes (the box around a rotated shape), spheres stay spheres; capsules and controllers are their boxes.
+// Shapes are world boxes (the box around a rotated shape), spheres stay spheres; controllers are their boxes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -86,18 +86,6 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Capsule collider, treated as its box.
-	/// </summary>
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center = Vector3.zero;
-		public float radius = 0.5f, height = 2;
-		public int direction = 1;
-
-		internal override Bounds World () { return Box(center, CapsuleSize(radius, height, direction)); }
-	}
-
-	/// <summary>
 	/// Upright capsule moved by Move, which stops at solid colliders and climbs steps up to stepOffset.
 	/// </summary>
 	public class CharacterController : Collider
@@ -106,13 +94,10 @@ namespace UnityEngine
 		public Vector3 center = Vector3.zero;
 		[NonSerialized] private bool grounded;
 		[NonSerialized] private Vector3 moved;
-		[NonSerialized] private CollisionFlags flags;
 
 		public bool isGrounded { get { return grounded; } }
 
 		public Vector3 velocity { get { return moved; } }
-
-		public CollisionFlags collisionFlags { get { return flags; } }
 
 		internal override Bounds World () { return Box(center, CapsuleSize(radius, height, 1)); }
 
@@ -123,7 +108,7 @@ namespace UnityEngine
 		{
 			Transform self = transform;
 			List<Physics.Shape> solids = Physics.Colliders().Where(c => !c.isTrigger && !c.transform.IsChildOf(self)).Select(c => c.shape).ToList();
-			Vector3 delta = Physics.Sweep(bounds, motion, solids, stepOffset, out flags, null);
+			Vector3 delta = Physics.Sweep(bounds, motion, solids, stepOffset, out CollisionFlags flags, null);
 			self.position += delta;
 			grounded = (flags & CollisionFlags.Below) != 0;
 			moved = Time.deltaTime > 0 ? delta / Time.deltaTime : Vector3.zero;

@@ -18,27 +18,15 @@ namespace UnityEngine
 
 		public override string name { get { return owner != null ? owner.name : base.name; } set { if (owner != null) owner.name = value; } }
 
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
-
 		public bool CompareTag (string value) { return owner.CompareTag(value); }
-
-		public Component GetComponent (Type type) { return owner.GetComponent(type); }
 
 		public Component GetComponent (string type) { return owner.GetComponent(type); }
 
 		public T GetComponent<T> () { return owner.GetComponent<T>(); }
 
-		public T[] GetComponents<T> () { return owner.GetComponents<T>(); }
-
-		public Component[] GetComponents (Type type) { return owner.GetComponents(type); }
-
 		public T GetComponentInChildren<T> () { return owner.GetComponentInChildren<T>(); }
 
-		public Component GetComponentInChildren (Type type) { return owner.GetComponentInChildren(type); }
-
 		public T[] GetComponentsInChildren<T> (bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
-
-		public Component[] GetComponentsInChildren (Type type, bool includeInactive = false) { return owner.GetComponentsInChildren(type, includeInactive); }
 
 		public T GetComponentInParent<T> () { return owner.GetComponentInParent<T>(); }
 
@@ -49,21 +37,13 @@ namespace UnityEngine
 
 		public void SendMessage (string methodName, SendMessageOptions options) { owner.SendMessage(methodName, null, options); }
 
-		public void BroadcastMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			owner.BroadcastMessage(methodName, value, options);
-		}
-
 		// The engine's old shortcuts to sibling components.
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 	}
 
 	/// <summary>
@@ -83,8 +63,6 @@ namespace UnityEngine
 				if (awoken && owner.activeInHierarchy && !owner.isAsset) Engine.Send(this, value ? "OnEnable" : "OnDisable", null);
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return enabledValue && owner.activeInHierarchy; } }
 	}
 
 	/// <summary>
@@ -93,8 +71,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		[NonSerialized] internal bool started;
-
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine (IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
@@ -105,12 +81,6 @@ namespace UnityEngine
 		{
 			return StartCoroutine((IEnumerator)GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Invoke(this, null));
 		}
-
-		public void StopCoroutine (Coroutine routine) { Engine.StopCoroutines(this, routine); }
-
-		public void StopAllCoroutines () { Engine.StopCoroutines(this, null); }
-
-		public static void print (object message) { Debug.Log(message); }
 	}
 
 	/// <summary>

@@ -217,11 +217,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines (MonoBehaviour owner, Coroutine which)
-		{
-			coroutines.RemoveAll(r => r.owner == owner && (which == null || r == which));
-		}
-
 		private static void Step (Coroutine co)
 		{
 			if (co.waiting is WaitForSeconds w && Time.time < w.seconds) return;

@@ -18,8 +18,6 @@ namespace UnityEngine
 		public int layer;
 		public string tag = "Untagged";
 
-		public GameObject () : this("New Game Object") { }
-
 		public GameObject (string name) : this(name, false) { }
 
 		public GameObject (string name, params Type[] components) : this(name, false)
@@ -42,16 +40,12 @@ namespace UnityEngine
 
 		public Transform transform { get { return (Transform)components[0]; } }
 
-		public GameObject gameObject { get { return this; } }
-
 		public bool activeSelf { get { return activeSelfValue; } }
 
 		public bool activeInHierarchy
 		{
 			get { return activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		/// <summary>
 		/// True for objects of a prefab's hierarchy: they receive no messages.
@@ -99,8 +93,6 @@ namespace UnityEngine
 
 		public Component[] GetComponents (Type type) { return components.Where(c => c && type.IsInstanceOfType(c)).ToArray(); }
 
-		public T[] GetComponents<T> () { return components.OfType<T>().Where(c => (c as Object)).ToArray(); }
-
 		public T[] GetComponentsInChildren<T> (bool includeInactive = false)
 		{
 			return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
@@ -142,14 +134,6 @@ namespace UnityEngine
 			{
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
 			}
-		}
-
-		public void SendMessage (string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-		public void BroadcastMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform child in transform.children.ToArray()) child.gameObject.BroadcastMessage(methodName, value, options);
 		}
 
 		public static GameObject Find (string name)

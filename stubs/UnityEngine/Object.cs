@@ -43,15 +43,11 @@ namespace UnityEngine
 			if (obj) Engine.ScheduleDestroy(obj, Time.time + t);
 		}
 
-		public static void DestroyImmediate (Object obj) { if (obj) Engine.DestroyNow(obj); }
-
 		public static void DontDestroyOnLoad (Object obj)
 		{
 			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
 			if (go) go.transform.root.gameObject.keepOnLoad = true;
 		}
-
-		public static Object Instantiate (Object original) { return Engine.Clone(original, null, null); }
 
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
 		{

@@ -11,9 +11,8 @@ namespace UnityEngine
 	[RequireComponent(typeof(ParticleSystemRenderer))]
 	public sealed class ParticleSystem : Component
 	{
-		public float duration = 5, startLifetime = 5, startSize = 1, startSpeed = 5, emissionRate = 10;
+		public float duration = 5, startLifetime = 5;
 		public bool loop = true, playOnAwake = true, enableEmission = true;
-		public Color startColor = Color.white;
 		[NonSerialized] private bool playing;
 		[NonSerialized] private float playStart, aliveEnd = float.NegativeInfinity;
 

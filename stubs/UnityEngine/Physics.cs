@@ -19,10 +19,6 @@ namespace UnityEngine
 		public Vector3 point, normal;
 		public float distance;
 		public Collider collider;
-
-		public Transform transform { get { return collider ? collider.transform : null; } }
-
-		public Rigidbody rigidbody { get { return collider ? collider.attachedRigidbody : null; } }
 	}
 
 	/// <summary>

@@ -10,7 +10,7 @@ namespace UnityEngine
 	/// </summary>
 	public sealed class Camera : Behaviour
 	{
-		public float fieldOfView = 60, orthographicSize = 5, nearClipPlane = 0.3f, farClipPlane = 1000, depth;
+		public float fieldOfView = 60, orthographicSize = 5, nearClipPlane = 0.3f;
 		public bool orthographic;
 		public int cullingMask = -1;
 		public Rect rect = new Rect(0, 0, 1, 1);
@@ -19,8 +19,6 @@ namespace UnityEngine
 		public static Camera main { get { return Engine.Live<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); } }
 
 		public static Camera mainCamera { get { return main; } }
-
-		public static Camera[] allCameras { get { return Engine.Live<Camera>().ToArray(); } }
 
 		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
 
@@ -45,13 +43,6 @@ namespace UnityEngine
 			Vector2 half = HalfSize(position.z);
 			Vector3 local = new Vector3((position.x * 2 - 1) * half.x, (position.y * 2 - 1) * half.y, position.z);
 			return transform.position + transform.rotation * local;
-		}
-
-		public Vector3 WorldToScreenPoint (Vector3 position)
-		{
-			Vector3 v = WorldToViewportPoint(position);
-			Rect r = pixelRect;
-			return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z);
 		}
 
 		public Vector3 ScreenToWorldPoint (Vector3 position)
@@ -155,11 +146,9 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// A light's settings; nothing is lit.
+	/// A light; nothing is lit.
 	/// </summary>
 	public sealed class Light : Behaviour
 	{
-		public float intensity = 1, range = 10;
-		public Color color = Color.white;
 	}
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
 		public static float time, deltaTime, smoothDeltaTime, timeSinceLevelLoad, unscaledTime;
 		public static float timeScale = 1;
 		public static int frameCount;
-		public static float fixedDeltaTime = Engine.FrameDelta;
 		private static float levelStart;
 
 		internal static void Advance (float delta)
@@ -56,7 +55,6 @@ namespace UnityEngine
 		public static bool GetKeyUp (KeyCode key) { return Up(key.ToString()); }
 		public static bool GetMouseButton (int button) { return held.Contains("mouse " + button); }
 		public static bool GetMouseButtonDown (int button) { return Down("mouse " + button); }
-		public static bool GetMouseButtonUp (int button) { return Up("mouse " + button); }
 		public static bool GetButton (string name) { return held.Contains(name); }
 		public static bool GetButtonDown (string name) { return Down(name); }
 		public static bool GetButtonUp (string name) { return Up(name); }
@@ -96,16 +94,6 @@ namespace UnityEngine
 			return assets.Where(a => a.Key == path || a.Key.StartsWith(path + "/") || path == "")
 				.Select(a => As(a.Value, type)).Where(a => a != null).ToArray();
 		}
-
-		public static Object[] LoadAll (string path) { return LoadAll(path, typeof(Object)); }
-
-		public static Object Load (string path, Type type)
-		{
-			path = path.Trim('/');
-			return assets.Where(a => a.Key + "/" + a.Value.name == path).Select(a => As(a.Value, type)).FirstOrDefault(a => a != null);
-		}
-
-		public static Object Load (string path) { return Load(path, typeof(Object)); }
 	}
 
 	public enum RuntimePlatform
@@ -211,8 +199,6 @@ namespace UnityEngine
 		public static int GetInt (string key, int defaultValue = 0) { return Values.TryGetValue(key, out string v) ? int.Parse(v) : defaultValue; }
 
 		public static void SetInt (string key, int value) { Values[key] = value.ToString(); Save(); }
-
-		public static bool HasKey (string key) { return Values.ContainsKey(key); }
 
 		public static void Save () { File.WriteAllLines(path, Values.Select(p => p.Key + "=" + p.Value)); }
 	}

@@ -81,8 +81,6 @@ namespace UnityEngine
 
 		public int GetChildCount () { return children.Count; }
 
-		public Transform GetChild (int index) { return children[index]; }
-
 		public IEnumerator GetEnumerator () { return children.ToArray().GetEnumerator(); }
 
 		public bool IsChildOf (Transform other)
@@ -90,8 +88,6 @@ namespace UnityEngine
 			for (Transform t = this; t != null; t = t.parentValue) if (t == other) return true;
 			return false;
 		}
-
-		public void DetachChildren () { foreach (Transform child in children.ToArray()) child.parent = null; }
 
 		/// <summary>
 		/// Finds a child by name, or by a path of names joined with '/'.
@@ -107,8 +103,6 @@ namespace UnityEngine
 			return current;
 		}
 
-		public Transform FindChild (string path) { return Find(path); }
-
 		public Vector3 TransformPoint (Vector3 point)
 		{
 			Vector3 local = localRotation * Vector3.Scale(localScale, point) + localPosition;
@@ -123,8 +117,6 @@ namespace UnityEngine
 
 		public Vector3 TransformDirection (Vector3 direction) { return rotation * direction; }
 
-		public Vector3 TransformDirection (float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
-
 		public Vector3 InverseTransformDirection (Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
 
 		public void Translate (Vector3 translation, Space relativeTo = Space.Self)
@@ -132,16 +124,12 @@ namespace UnityEngine
 			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
 		}
 
-		public void Translate (float x, float y, float z, Space relativeTo = Space.Self) { Translate(new Vector3(x, y, z), relativeTo); }
-
 		public void Rotate (Vector3 eulers, Space relativeTo = Space.Self)
 		{
 			Quaternion turn = Quaternion.Euler(eulers);
 			if (relativeTo == Space.Self) localRotation = localRotation * turn;
 			else rotation = turn * rotation;
 		}
-
-		public void Rotate (float x, float y, float z, Space relativeTo = Space.Self) { Rotate(new Vector3(x, y, z), relativeTo); }
 
 		public void Rotate (Vector3 axis, float angle, Space relativeTo = Space.Self)
 		{
@@ -157,8 +145,6 @@ namespace UnityEngine
 		}
 
 		public void LookAt (Transform target) { LookAt(target.position, Vector3.up); }
-
-		public void LookAt (Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
 
 		public void LookAt (Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 

@@ -26,8 +26,5 @@ namespace UnityEngine
 
 		/// <summary>Layer index of the name, or -1 when no layer has that name.</summary>
 		public static int NameToLayer(string layerName) => layerName == null ? -1 : Array.IndexOf(names, layerName);
-
-		/// <summary>Name of the layer, or "" for an unnamed or out-of-range layer.</summary>
-		public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? names[layer] ?? "" : "";
 	}
 }

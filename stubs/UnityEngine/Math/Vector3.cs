@@ -67,11 +67,6 @@ namespace UnityEngine
 			this = normalized;
 		}
 
-		public void Set(float newX, float newY, float newZ)
-		{
-			x = newX; y = newY; z = newZ;
-		}
-
 		/// <summary>Multiplies this vector by scale component by component.</summary>
 		public void Scale(Vector3 scale)
 		{
@@ -87,14 +82,6 @@ namespace UnityEngine
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
 		public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
 
-		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-		{
-			Vector3 d = target - current;
-			float dist = d.magnitude;
-			if (dist <= maxDistanceDelta || dist == 0f) return target;
-			return current + d / dist * maxDistanceDelta;
-		}
-
 		/// <summary>Unsigned angle in degrees, 0 when either vector is (nearly) zero.</summary>
 		public static float Angle(Vector3 from, Vector3 to)
 		{
@@ -102,19 +89,6 @@ namespace UnityEngine
 			if (denom < 1e-15) return 0f;
 			double c = Math.Clamp(Dot(from, to) / denom, -1.0, 1.0);
 			return (float)(Math.Acos(c) * (180.0 / Math.PI));
-		}
-
-		public static Vector3 Project(Vector3 vector, Vector3 onNormal)
-		{
-			float sq = Dot(onNormal, onNormal);
-			if (sq < Mathf.Epsilon) return zero;
-			return onNormal * (Dot(vector, onNormal) / sq);
-		}
-
-		public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
-		{
-			if (vector.sqrMagnitude <= maxLength * maxLength) return vector;
-			return vector.normalized * maxLength;
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
