@@ -39,7 +39,7 @@ namespace D2.Inventory.UI
 			}
 		}		
 		/// <summary>
-		/// Greys the icon by disabling it when the resource is missing. The slot is refreshed
+		/// Greys the icon by disabling it when the resource is missing. A pending refresh runs
 		/// first, so the icon is shown and its widgets hear the change.
 		/// </summary>
 		public bool isAvailable
@@ -47,7 +47,7 @@ namespace D2.Inventory.UI
 			set
 			{
 				if(icon == null)											return;
-				Refresh();
+				if(refresh)													{ refresh = false; Refresh(); }
 				icon.enabled = value;
 			}
 		}
