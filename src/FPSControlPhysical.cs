@@ -27,9 +27,9 @@ public class FPSControlPhysical: MonoBehaviour
 	{
 		fpsControl.lookVector = new Vector2(Input.GetAxisRaw("Mouse X"), Input.GetAxisRaw("Mouse Y"));
 		
-		// Starts from the stored vector, so axes are only overwritten while a key is held. If W
-		// and S are both held, S wins; if A and D are both held, D wins.
-		Vector2 xy = fpsControl.movementVector;
+		// Starts from zero, so an axis is 0 while none of its keys is held. If W and S are both
+		// held, S wins; if A and D are both held, D wins.
+		Vector2 xy = Vector2.zero;
 			
 		// Forward
 		if (Input.GetKey(KeyCode.W)) xy.y = 1;

@@ -55,10 +55,10 @@ public class FootStepAudioZone : MonoBehaviour
 		if(m_audio == null)
 			return;
 		
-		if(!GlobalTable.ContainsKey(m_collider))
+		// Only the zone that registered the collider removes its entry.
+		if(Find(m_collider) != this)
 			return;
 		
-		// Removes the entry by collider even if another zone registered that collider first.
 		GlobalTable.Remove(m_collider);
 	}
 }

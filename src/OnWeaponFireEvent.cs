@@ -18,5 +18,9 @@ public class OnWeaponFireEvent : FSM_Event
 
         target.event_Fired.Subscribe(Delegate_Fired);
     }
+    void OnDestroy()
+    {
+        if (target != null) target.event_Fired.Unsubscribe(Delegate_Fired);
+    }
     public void Delegate_Fired() { Trigger(); }
 }

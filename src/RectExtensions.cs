@@ -3,22 +3,16 @@ using UnityEngine;
 public static class RectExtensions
 {
 	/// <summary>
-	/// This will determine if any points of the source rect are within the target rect.
+	/// This will determine if the source rect and the target rect share any area, whether or not a
+	/// corner of either lies inside the other (equal rects and crosses overlap too).
 	/// It DOES NOT always mean that the source is contained within the target.
 	/// Example: Quickly determining if the player is inside the controller camera.
 	/// </summary>
 	public static bool Intersects(this Rect source, Rect target)
 	{
-		const int max = 4;
-		
-		// Corners lying exactly on an edge do not count, so rects that only touch edges are not
-		// reported as intersecting.
-		for (int i = 0; i < max; i++) if (source.ExclusiveContains(target.Corner(i))) return true;
-		// The second pass catches a target that wholly encloses the source, where no target corner
-		// falls inside the source.
-		for (int i = 0; i < max; i++) if (target.ExclusiveContains(source.Corner(i))) return true;
-		
-		return false;
+		// Strict bounds, so rects that only touch edges are not reported as intersecting.
+		return source.xMin < target.xMax && target.xMin < source.xMax
+			&& source.yMin < target.yMax && target.yMin < source.yMax;
 	}
 	
 	public static bool GridInteresects(this Rect source, Rect target)

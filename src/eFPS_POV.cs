@@ -282,9 +282,8 @@ public class eFPS_POV : eFPS_Monobehaviour
 		{
 			result += _mouseSmoothBuffer[i] * weight;
 			weights += 1 * weight;
-			// Weights scale with the weight divided by frame time, so they grow each step once
-			// frameDelta is below MouseSmoothWeight; at 0.5 and 1/60 s each step is 30 times the
-			// last, which favours older samples.
+			// Weights scale with the weight divided by frameDelta (1 at 60 fps), so at 0.5 and 60
+			// fps each older sample counts half as much as the one after it.
 			weight *= properties.MouseSmoothWeight / (float)(frameDelta);
 		}
 

@@ -32,7 +32,7 @@ public class ActionTests : GameTest
 	}
 
 	/// <summary>
-	/// J35: each switch action, entered in an FSM state, turns its target's component to the asked state.
+	/// J35: each switch action, entered in an FSM state, turns its target's component to the asked state; SetRenderers with no target does nothing.
 	/// </summary>
 	[Fact]
 	public void SwitchActionsSetTheirComponents ()
@@ -80,6 +80,11 @@ public class ActionTests : GameTest
 		uiFsm.SendEvent("GO");
 		Assert.False(InventoryUI.Enabled);
 		InventoryUI.Enabled = true;
+		PlayMakerFSM none = Fsm(new GameObject("None"), new SetRenderers { visible = false,
+			gameObject = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = new FsmGameObject() } });
+		Engine.Frame();
+		none.SendEvent("GO");
+		Assert.Equal("Act", none.Fsm.ActiveStateName);
 	}
 
 	/// <summary>
@@ -133,7 +138,8 @@ public class ActionTests : GameTest
 	}
 
 	/// <summary>
-	/// J41: with everyFrame the animator actions repeat while the state runs: a set follows its variable, a get follows the Animator.
+	/// J41: with everyFrame the animator actions repeat while the state runs: a set follows its variable, a damped set eases toward it, a get
+	/// follows the Animator.
 	/// </summary>
 	[Fact]
 	public void AnimatorActionsEveryFrameFollowChanges ()
@@ -142,17 +148,19 @@ public class ActionTests : GameTest
 		Animator animator = go.GetComponent<Animator>();
 		FsmFloat speed = 1f, read = new FsmFloat();
 		go.AddComponent<PlayMakerFSM>().Fsm.AddState("Run", new SetAnimatorFloat { parameter = "Speed", Value = speed, everyFrame = true },
-			new GetAnimatorFloat { parameter = "Blend", result = read, everyFrame = true });
+			new GetAnimatorFloat { parameter = "Blend", result = read, everyFrame = true },
+			new SetAnimatorFloat { parameter = "Lean", Value = 1f, dampTime = 0.5f, everyFrame = true });
 		Engine.Frame();
 		speed.Value = 4f;
 		animator.SetFloat("Blend", 0.5f);
 		Engine.Frame();
 		Assert.Equal(4f, animator.GetFloat("Speed"));
 		Assert.Equal(0.5f, read.Value);
+		Assert.InRange(animator.GetFloat("Lean"), 0.05f, 0.1f);
 	}
 
 	/// <summary>
-	/// J42: a state chain stores and reads a float in the owner's data store, branches on IntEquals and runs FSMTest.
+	/// J42: a state chain stores and reads a float in the owner's data store (every frame if asked), branches on IntEquals and runs FSMTest.
 	/// </summary>
 	[Fact]
 	public void GeneralActionsStoreReadAndBranch ()
@@ -168,7 +176,7 @@ public class ActionTests : GameTest
 			new IntEquals { integer1 = value, intVariables = new FsmInt[] { 1, 3 }, anyEqual = new FsmEvent("MATCH"), noneEqual = new FsmEvent("MISS"), storeResult = any, everyFrame = true })
 			.AddTransition("MATCH", "Matched").AddTransition("MISS", "Missed");
 		fsm.Fsm.AddState("Matched", new FSMTest { storeString = text, format = "yyyy" }).AddTransition("AGAIN", "Read");
-		fsm.Fsm.AddState("Missed");
+		fsm.Fsm.AddState("Missed", new GetFloatData { referenceName = "hp", variable = read, everyFrame = true });
 		Engine.Frame();
 		Assert.Equal(4.5f, read.Value);
 		Assert.Equal(0f, other.Value);
@@ -179,6 +187,9 @@ public class ActionTests : GameTest
 		fsm.SendEvent("AGAIN");
 		Assert.False(any.Value);
 		Assert.Equal("Missed", fsm.Fsm.ActiveStateName);
+		D2.Data.NamedFloat.Find("hp", go).Value = 6f;
+		Engine.Frame();
+		Assert.Equal(6f, read.Value);
 	}
 
 	/// <summary>

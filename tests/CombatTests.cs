@@ -232,8 +232,8 @@ public class CombatTests : GameTest
 	}
 
 	/// <summary>
-	/// J10 / J7: DamageSparker and DamageSquirter (via CachedGore) show pooled gore at the impact facing the origin until it dies; PuddleCollider lays max + 1 puddles on the ground, the one past
-	/// the pool's two as well.
+	/// J10 / J7: DamageSparker and DamageSquirter (via CachedGore) show pooled gore at the impact facing the origin until it dies; PuddleCollider lays max puddles on the ground, the one past the
+	/// pool's two as well.
 	/// </summary>
 	[Fact]
 	public void HitsAndFallsSpawnPooledGore ()
@@ -271,8 +271,8 @@ public class CombatTests : GameTest
 			ground.transform.localScale = new Vector3(20, 2, 20);
 			GameObject gib = Make("Gib", null, typeof(BoxCollider), typeof(Rigidbody), typeof(PuddleCollider));
 			gib.layer = 8;
-			gib.GetComponent<PuddleCollider>().max = 2;
-			for (int i = 0; i < 3; i++)
+			gib.GetComponent<PuddleCollider>().max = 3;
+			for (int i = 0; i < 4; i++)
 			{
 				gib.transform.position = new Vector3(i, 1, 3);
 				Engine.Frame(30);
@@ -517,7 +517,8 @@ public class CombatTests : GameTest
 	}
 
 	/// <summary>
-	/// J36: in a PlayMakerFSM, enemies are picked, spawned, counted and pooled again, GetClosestPlayer finds the near player, SpawnCachedObject reuses the pooled one.
+	/// J36: in a PlayMakerFSM, enemies are picked, spawned, counted and pooled again, GetClosestPlayer finds the near player (every frame if asked),
+	/// SpawnCachedObject reuses the pooled one.
 	/// </summary>
 	[Fact]
 	public void FsmActorActionsSpawnCountAndReturnEnemies ()
@@ -525,7 +526,8 @@ public class CombatTests : GameTest
 		try
 		{
 			GameObject prefab = Grunt();
-			new GameObject("Far").AddComponent<Player>().transform.position = Vector3.forward * 50;
+			Player far = new GameObject("Far").AddComponent<Player>();
+			far.transform.position = Vector3.forward * 50;
 			Player player = new GameObject("Player").AddComponent<Player>();
 			player.transform.position = Vector3.right * 2;
 			FsmGameObject config = new FsmGameObject(), spawned = new FsmGameObject(), closest = new FsmGameObject(), again = new FsmGameObject();
@@ -535,7 +537,8 @@ public class CombatTests : GameTest
 				new GetEnemyCount { countVar = outCount }, new GetClosestPlayer { targetGameObject = closest }).AddTransition("FINISHED", "Return");
 			fsm.Fsm.AddState("Return", new ReturnCachedObject { gameObject = Target(spawned) }, new GetEnemyCount { countVar = backCount })
 				.AddTransition("FINISHED", "Again");
-			fsm.Fsm.AddState("Again", new SpawnCachedObject { gameObject = Target(config), gameObjectVar = again });
+			fsm.Fsm.AddState("Again", new SpawnCachedObject { gameObject = Target(config), gameObjectVar = again },
+				new GetClosestPlayer { targetGameObject = closest, everyFrame = true });
 			Engine.Frame();
 			Assert.Same(prefab, config.Value);
 			Assert.NotSame(prefab, spawned.Value);
@@ -543,6 +546,9 @@ public class CombatTests : GameTest
 			Assert.Same(player.gameObject, closest.Value);
 			Assert.Same(spawned.Value, again.Value);
 			Assert.Same(again.Value.GetComponent<Enemy>(), Assert.Single(Enemy.Active));
+			far.transform.position = Vector3.left;
+			Engine.Frame();
+			Assert.Same(far.gameObject, closest.Value);
 		}
 		finally
 		{

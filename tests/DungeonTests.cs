@@ -267,7 +267,7 @@ public class DungeonTests : GameTest, IDisposable
 
 	/// <summary>
 	/// J16: a Navigator heads straight for a target in clear sight (triggers do not block); behind a wall it has a
-	/// path only through the current room's Map, by the shortest waypoint.
+	/// path only through the current room's Map, by the shortest waypoint; with its target cleared it has none.
 	/// </summary>
 	[Fact]
 	public void NavigatorGoesAroundWallThroughCurrentRoomMap ()
@@ -296,6 +296,8 @@ public class DungeonTests : GameTest, IDisposable
 		Assert.Same(room.map, Map.Current);
 		Assert.True(guard.hasPath);
 		Assert.Equal(new Vector3(5, 0, 5), guard.waypoint);
+		guard.target = null;
+		Assert.False(guard.hasPath);
 	}
 
 	/// <summary>

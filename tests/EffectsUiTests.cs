@@ -323,6 +323,7 @@ public class EffectsUiTests : GameTest
 		Assert.True(room.Intersects(new Rect(3, 3, 2, 2)));
 		Assert.True(new Rect(1, 1, 1, 1).Intersects(room));
 		Assert.False(room.Intersects(new Rect(4, 0, 2, 2)));
+		Assert.True(room.Intersects(room) && room.Intersects(new Rect(1, -1, 2, 6)));
 		Assert.True(room.GridInteresects(new Rect(3, 3, 2, 2)) && !room.GridInteresects(new Rect(4, 0, 2, 2)));
 		Assert.Equal(new Vector2(4, 4), room.Max());
 		LayerMask mask = ((LayerMask)(1 << 3)).Combine((LayerMask)((1 << 5) | (1 << 3)));

@@ -203,7 +203,7 @@ public class InventoryTests : GameTest, System.IDisposable
 
 	/// <summary>
 	/// J20: an item lifted from the grid follows the pointer in Limbo; dropped on a full slot while its old cell has been taken, it falls
-	/// out of Limbo as a pickup.
+	/// out of Limbo as a pickup. So does one lifted from a slot that is filled again, and it is no longer held.
 	/// </summary>
 	[Fact]
 	public void HeldItemWithNowhereToGoFallsOutOfLimbo ()
@@ -234,11 +234,18 @@ public class InventoryTests : GameTest, System.IDisposable
 		Pickup pickup = Object.FindObjectOfType<Pickup>();
 		Assert.Same(gun, pickup.item.blueprint);
 		Assert.Equal(World, pickup.transform.position);
+
+		UICamera.Touch(At(400, 0), true);
+		full.ItemAdd(kit.CreateItem());
+		UICamera.Touch(At(400, 0), false);
+		Assert.Null(Item.Selected);
+		Assert.Equal(2, Object.FindObjectsOfType<Pickup>().Length);
 	}
 
 	/// <summary>
 	/// J21 / J38: a crafter greys its resource icon (hidden until a recipe is set) and craft button while the grid lacks parts; with enough spread over two stacks,
-	/// ProcessRecipe crafts the result and uses up recipe and both stacks.
+	/// ProcessRecipe crafts the result and uses up recipe and both stacks. An everyFrame ProcessRecipe crafts once the result is taken, using up a
+	/// non-stackable resource held in a slot.
 	/// </summary>
 	[Fact]
 	public void CrafterReadiesWithEnoughPartsAndProcessRecipeCrafts ()
@@ -283,6 +290,21 @@ public class InventoryTests : GameTest, System.IDisposable
 		Assert.Null(schematic.item);
 		Assert.Empty(grid.Contents());
 		Assert.False(crafter.ready);
+
+		BP.Weapon barrel = Print<BP.Weapon>("Barrel");
+		plan.resources[0] = new Blueprint.Resource { blueprint = barrel, amount = 1 };
+		Slot store = MakeSlot<Slot>(null, 0);
+		store.ItemAdd(barrel.CreateItem());
+		crafter.inventory = store;
+		schematic.ItemAdd(plan.CreateItem());
+		new GameObject("Repeat").AddComponent<PlayMakerFSM>().Fsm.AddState("Craft", new ProcessRecipe { everyFrame = true,
+			gameObject = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = bench } });
+		Engine.Frame();
+		Assert.NotNull(schematic.item);
+		result.Clear();
+		Engine.Frame(2);
+		Assert.Same(plan.result, result.item.blueprint);
+		Assert.Null(store.item);
 	}
 
 	/// <summary>

@@ -533,7 +533,8 @@ public class PlayerTests : GameTest
 	}
 
 	/// <summary>
-	/// J6: FPSControlPhysical's mouse look reaches eFPS_Ghost, which sways the weapon; vp_KeyboardControl fills its state.
+	/// J6: FPSControlPhysical's mouse look reaches eFPS_Ghost, which sways the weapon, and its keys move only while held; vp_KeyboardControl
+	/// fills its state.
 	/// </summary>
 	[Fact]
 	public void PhysicalControlLookSwaysWeaponAndVpKeyboardFillsState ()
@@ -553,6 +554,12 @@ public class PlayerTests : GameTest
 		vp_Control.State keys = vp_Control.FindState("Keyboard");
 		Assert.Equal(new Vector2(0, 1), keys.movementVector);
 		Assert.True(keys.fire);
+		Input.Set("D", true);
+		Engine.Frame();
+		Assert.Equal(new Vector2(1, 0), FPSControl.Current.movementVector);
+		Input.Set("D", false);
+		Engine.Frame();
+		Assert.Equal(Vector2.zero, FPSControl.Current.movementVector);
 	}
 
 	/// <summary>

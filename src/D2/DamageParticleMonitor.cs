@@ -16,7 +16,8 @@ namespace D2 {
     public class DamageParticleMonitor : MonoBehaviour
     {
         /// <summary>
-        /// Set in Awake and cleared in OnDestroy; Add drops damage silently while it is null.
+        /// Set in Awake and cleared in OnDestroy; Add drops damage silently while it is null or
+        /// disabled.
         /// </summary>
         private static DamageParticleMonitor _Instance;
 
@@ -177,7 +178,7 @@ namespace D2 {
                 // Figure out size based on distance from Camera.mainCamera collection stuff
 
                 float distanceSquared = (particle.position - gCameraTransform.position).sqrMagnitude;
-                distanceSquared = Mathf.Clamp(distanceSquared,0f,distanceRange.y);
+                distanceSquared = Mathf.Clamp(distanceSquared-distanceRange.x,0f,distanceRange.y);
                 // With the default ranges, a particle 50 units away gives 2500/10000 = 0.25 and a
                 // scale of Lerp(1, 0.2, 0.25) = 0.8; anything beyond 100 units is clamped to 0.2.
                 damageParticle.scale = Mathf.Lerp(scaleRange.x,scaleRange.y,distanceSquared/distanceRange.y);
@@ -214,7 +215,7 @@ namespace D2 {
         /// </summary>
         public static void Add(Damage damage)
         {
-            if(_Instance==null)
+            if(_Instance==null || !_Instance.enabled)
                 return;
 
             new Particle(

@@ -80,7 +80,7 @@ namespace D2
 			// Without a ProjectileVector the projectile faces world forward and the spread is
 			// ignored.
 			bullet.vector = (projectileVector == null) ? Vector3.forward : projectileVector.target.TransformDirection(axis);
-			bullet.parent = (projectileParent == null) ? null : projectileParent.transform;
+			bullet.parent = (projectileParent == null) ? null : projectileParent.target;
 			
 			bullet.range  = range;
 			bullet.damage = damage;

@@ -46,12 +46,12 @@ namespace D2
 		{
 			if(tail == null) return;
 			
-			// Squared distance per frame, divided by deltaTime below; it is kept in the same
-			// squared units as speedRange.
+			// Squared distance per frame, divided by the squared deltaTime below into squared speed,
+			// the same squared units as speedRange.
 			speed = (cTransform.position - lastPosition).sqrMagnitude;
 			distance += speed;
 			
-			speed /= Time.deltaTime;
+			speed /= Time.deltaTime * Time.deltaTime;
 			lastPosition = cTransform.position;
 			
 			speed = Mathf.Clamp(speed - speedRange.x, 0, speedRange.y);

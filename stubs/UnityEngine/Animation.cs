@@ -34,6 +34,8 @@ namespace UnityEngine
 		public float GetFloat (string name) { return GetFloat(StringToHash(name)); }
 		public void SetFloat (int id, float value) { values[id] = value; }
 		public void SetFloat (string name, float value) { SetFloat(StringToHash(name), value); }
+		/// <summary>Moves the parameter toward value by deltaTime / dampTime of the way, reaching it once deltaTime passes dampTime.</summary>
+		public void SetFloat (int id, float value, float dampTime, float deltaTime) { SetFloat(id, Mathf.Lerp(GetFloat(id), value, deltaTime / dampTime)); }
 		public int GetInteger (int id) { return Get<int>(id); }
 		public void SetInteger (int id, int value) { values[id] = value; }
 	}

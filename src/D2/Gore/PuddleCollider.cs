@@ -23,8 +23,8 @@ namespace D2.Gore
 		
 		void OnCollisionEnter()
 		{
-			// The check runs before incrementing, so up to max+1 puddles spawn: with max 3, four.
-			if (count > max)
+			// The check runs before incrementing, so up to max puddles spawn: with max 3, three.
+			if (count >= max)
 				return;
 			
 			count ++;

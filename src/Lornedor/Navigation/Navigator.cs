@@ -20,8 +20,7 @@ namespace Lornedor.Navigation {
 				if (targetGameObject == value) return;
 				
 				targetGameObject = value;
-				if (targetGameObject != null)
-					targetTransform = targetGameObject.transform;
+				targetTransform = (targetGameObject != null) ? targetGameObject.transform : null;
 			}
 		}
 		

@@ -26,7 +26,8 @@ namespace D2.Inventory.UI
         }
 
 		/// <summary>
-		/// A full slot hands the selected item to Limbo; an empty one takes it back.
+		/// A full slot hands the selected item to Limbo; an empty one takes it back. The selection is
+		/// always cleared.
 		/// </summary>
 		public override void ItemReturn()
 		{
@@ -36,9 +37,9 @@ namespace D2.Inventory.UI
 			else
 			{
                 ItemAdd(Item.Selected);
-                Item.Selected = null;
-                refresh = true;
 			}
+            Item.Selected = null;
+            refresh = true;
 		}
 
 		public override bool Contains(Blueprint blueprint, int amount)
@@ -64,7 +65,13 @@ namespace D2.Inventory.UI
 		{
 			if(item == null)										return;
 			if(item.blueprint != blueprint)							return;
-			if(!(item is StackableItem))							return;
+			if(!(item is StackableItem))
+			{
+				// A non-stackable item counts as one, as in Contains.
+				if(amount <= 1)										item = null;
+				refresh = true;
+				return;
+			}
 
 			StackableItem stackable = (StackableItem) item;
 			// Too few in the stack removes nothing; an emptied stack clears the slot.

@@ -4,8 +4,7 @@ namespace HutongGames.PlayMaker.Actions
 {
 	/// <summary>
 	/// Base of the animator actions: takes the target's Animator whenever the target changes, and
-	/// holds the parameter hash each action computes once (0 until then); an everyFrame action,
-	/// left unfinished by its OnEnter, repeats it each frame.
+	/// holds the parameter hash each action computes once (0 until then).
 	/// </summary>
 	[Tooltip("Lornedor base animator action - don't use!")]
 	public class AnimatorFsmAction : LornedorFsmAction
@@ -16,11 +15,6 @@ namespace HutongGames.PlayMaker.Actions
 		override protected void CacheTarget(GameObject target)
 		{
 			animator = target == null ? null : target.GetComponent<Animator>();
-		}
-
-		public override void OnUpdate()
-		{
-			OnEnter();
 		}
 	}
 }

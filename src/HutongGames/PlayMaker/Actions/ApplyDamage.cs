@@ -31,7 +31,7 @@ namespace HutongGames.PlayMaker.Actions
         private GameObject cachedObject;
 
         /// <summary>
-        /// Applied once on entry; with everyFrame set, the state is only kept from finishing.
+        /// Applied on entry and, with everyFrame set, again every frame.
         /// </summary>
         public override void OnEnter()
         {

@@ -38,8 +38,7 @@ namespace HutongGames.PlayMaker.Actions
                 DoAction();
             }
 
-            // With everyFrame set the state stays active, but only OnEnter shown here applies the
-            // value.
+            // With everyFrame set the state stays active and OnEnter applies the value every frame.
             if (everyFrame == false)
             {
                 Finish();

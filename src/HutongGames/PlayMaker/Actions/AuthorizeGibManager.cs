@@ -40,8 +40,8 @@ namespace HutongGames.PlayMaker.Actions
 			if (TargetValid(Fsm.GetOwnerDefaultTarget(gameObject)))
 				DoAction();
 			
-			// With everyFrame set, the action stays running, but OnEnter is the only place that
-			// applies the value.
+			// With everyFrame set, the action stays running and OnEnter applies the value every
+			// frame.
 			if (!everyFrame)
 				Finish();
 		}

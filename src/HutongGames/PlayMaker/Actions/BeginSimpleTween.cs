@@ -28,9 +28,7 @@ namespace HutongGames.PlayMaker.Actions {
 			// one.
 			if( _go != go ) {
 				_go = go;
-				if( _go != null ) {
-					_t = _go.GetComponent<Lornedor.SimpleTween>();
-				}
+				_t = (_go != null) ? _go.GetComponent<Lornedor.SimpleTween>() : null;
 			}
 			
 			// An empty tween name skips the call.

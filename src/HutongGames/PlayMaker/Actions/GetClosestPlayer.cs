@@ -1,7 +1,7 @@
 /*
  * PlayMaker action that writes the player nearest to the source object into targetGameObject,
- * using Player.FindClosest on the source's transform. The transform is cached and fetched again
- * only when the owner target changes.
+ * using Player.FindClosest on the source's transform, on entry and, with everyFrame, every frame.
+ * The transform is cached and fetched again only when the owner target changes.
  */
 using D2.Actors;
 using UnityEngine;
@@ -32,16 +32,20 @@ namespace HutongGames.PlayMaker.Actions
 			targetGameObject = null;
 			everyFrame = false;
 		}
+
+		public override void OnUpdate()
+		{
+			OnEnter();
+		}
 		
 		public override void OnEnter()
 		{
 			GameObject sourceGO = Fsm.GetOwnerDefaultTarget(sourceGameObject);
 			if (_go != sourceGO) {
 				_go = sourceGO;
-				if (_go != null)
-					_transform = _go.transform;
+				_transform = (_go != null) ? _go.transform : null;
 			}
-			// If no source has ever resolved, targetGameObject keeps its previous value.
+			// If no source resolves, targetGameObject keeps its previous value.
 			if(_transform != null) {
 				var nearest = Player.FindClosest(_transform);
 				// When no player is found, the variable is set to null rather than left unchanged.

@@ -56,8 +56,7 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				_go = go;
 
-				if (_go != null)
-					_h = _go.GetComponent<D2.Health>();
+				_h = (_go != null) ? _go.GetComponent<D2.Health>() : null;
 			}
 			
 			if (_h != null)

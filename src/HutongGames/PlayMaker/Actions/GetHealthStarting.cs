@@ -28,6 +28,11 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			gameObject = null;
 		}
+
+		public override void OnUpdate()
+		{
+			OnEnter();
+		}
 		
 		public override void OnEnter()
 		{
@@ -37,15 +42,13 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				_go = go;
 
-				if (_go != null)
-					_h = _go.GetComponent<D2.Health>();
+				_h = (_go != null) ? _go.GetComponent<D2.Health>() : null;
 			}
 			
 			if (_h != null)
 				health.Value = _h.starting;
 	
 		
-			// Even with everyFrame, the value is read only in OnEnter.
 			if (!everyFrame)
 				Finish();
 		}

@@ -22,10 +22,15 @@ namespace HutongGames.PlayMaker.Actions
 			gameObject = null;
 			everyFrame = false;
 		}
+
+		public override void OnUpdate()
+		{
+			OnEnter();
+		}
 		
 		public override void OnEnter()
 		{
-			// The pick is made only on entering the state.
+			// A new pick is made on entering the state and, with everyFrame, every frame.
 			Enemy enemy = Enemies.Random();
 			gameObject.Value = enemy != null ? enemy.gameObject : null;
 

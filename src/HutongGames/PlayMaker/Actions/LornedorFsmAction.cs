@@ -1,6 +1,7 @@
 /*
  * Base for actions that cache a component from their target. TargetValid calls CacheTarget only
- * when the target object changes, then reports whether a target exists.
+ * when the target object changes, then reports whether a target exists. An everyFrame action, left
+ * unfinished by its OnEnter, repeats it each frame.
  */
 using UnityEngine;
 
@@ -21,6 +22,10 @@ namespace HutongGames.PlayMaker.Actions
 		
 		virtual protected void CacheTarget(GameObject target) {
 			
+		}
+		
+		public override void OnUpdate() {
+			OnEnter();
 		}
 	}
 }

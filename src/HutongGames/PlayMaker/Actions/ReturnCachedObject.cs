@@ -28,10 +28,7 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				_go = cGO;
 
-				if(_go != null)
-				{
-					_o = _go.GetComponent<CachedObject>();
-				}
+				_o = (_go != null) ? _go.GetComponent<CachedObject>() : null;
 			}
 			
 			// With no target or no CachedObject the action just finishes.

@@ -71,7 +71,11 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				return;
 			}
-			base.animator.SetFloat(this.parameterHash, this.Value.Value);
+			// With everyFrame and a dampTime, each frame moves the parameter part of the way.
+			if (this.everyFrame && this.dampTime.Value > 0f)
+				base.animator.SetFloat(this.parameterHash, this.Value.Value, this.dampTime.Value, Time.deltaTime);
+			else
+				base.animator.SetFloat(this.parameterHash, this.Value.Value);
 		}
 
 	}

@@ -34,14 +34,13 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			var go = Fsm.GetOwnerDefaultTarget(gameObject);
 
-			// The GibManager lookup is redone only when the target object changes, so a null
-			// target keeps the previous manager.
+			// The GibManager lookup is redone only when the target object changes; a null target
+			// has none.
 			if (_go != go)
 			{
 				_go = go;
 
-				if (_go != null)
-					_gm = _go.GetComponent<GibManager>();
+				_gm = (_go != null) ? _go.GetComponent<GibManager>() : null;
 			}
 
 			// A negative amount makes the manager release a random count, and zero releases none.

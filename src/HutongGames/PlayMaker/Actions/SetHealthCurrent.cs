@@ -27,6 +27,11 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			gameObject = null;
 		}
+
+		public override void OnUpdate()
+		{
+			OnEnter();
+		}
 		
 		public override void OnEnter()
 		{
@@ -36,8 +41,7 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				_go = go;
 
-				if (_go != null)
-					_h = _go.GetComponent<D2.Health>();
+				_h = (_go != null) ? _go.GetComponent<D2.Health>() : null;
 			}
 			
 			// Setting zero or less triggers death and the XP award if the target was alive.

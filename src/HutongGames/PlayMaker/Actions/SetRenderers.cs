@@ -23,7 +23,7 @@ namespace HutongGames.PlayMaker.Actions
 		public FsmBool visible;
 
 		private GameObject _go;
-		private UnityEngine.Renderer[] _renderers;
+		private UnityEngine.Renderer[] _renderers = new UnityEngine.Renderer[0];
 		
 		public override void Reset()
 		{
@@ -47,6 +47,7 @@ namespace HutongGames.PlayMaker.Actions
 						_renderers = new UnityEngine.Renderer[] { _go.GetComponent<UnityEngine.Renderer>() };
 					else _renderers = new UnityEngine.Renderer[0];
 				}
+				else _renderers = new UnityEngine.Renderer[0];
 			}
 			
 			for (int i = 0; i < _renderers.Length; ++i)

@@ -30,9 +30,7 @@ namespace HutongGames.PlayMaker.Actions
 			if(this._go != go)
 			{
 				this._go = go;
-				// When the new target is null, _room keeps the Room found before, so the cleared
-				// flag would still be written to that room.
-				if(this._go != null) this._room = this._go.GetComponent<Room>();
+				this._room = (this._go != null) ? this._go.GetComponent<Room>() : null;
 			}
 			
 			if(this._room != null)

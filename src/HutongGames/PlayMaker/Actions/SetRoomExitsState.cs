@@ -35,9 +35,7 @@ namespace HutongGames.PlayMaker.Actions
 			// owner target changes.
 			if (_go != go) {
 				_go = go;
-				if (_go != null) {
-					_room = _go.GetComponent<Room> ();
-				}
+				_room = (_go != null) ? _go.GetComponent<Room> () : null;
 			}
 			
 			if (_room != null) {

@@ -41,9 +41,7 @@ namespace HutongGames.PlayMaker.Actions
 				// The room lookup is cached and redone only when the target object changes.
 				if (_go != go) {
 					_go = go;
-					if (_go != null) {
-						_room = _go.GetComponent<Room> ();
-					}
+					_room = (_go != null) ? _go.GetComponent<Room> () : null;
 				}
 			
 				if (_room != null) {

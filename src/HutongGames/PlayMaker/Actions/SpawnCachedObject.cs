@@ -32,10 +32,7 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				_go = cGO;
 
-				if(_go != null)
-				{
-					_o = _go.GetComponent<CachedObject>();
-				}
+				_o = (_go != null) ? _go.GetComponent<CachedObject>() : null;
 			}
 			
 			// The stored variable is set to null when nothing could be retrieved, so a stale

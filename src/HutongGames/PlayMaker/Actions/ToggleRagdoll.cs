@@ -35,7 +35,7 @@ namespace HutongGames.PlayMaker.Actions
 			var go = Fsm.GetOwnerDefaultTarget(gameObject);
 			if (_go != go) {
 				_go = go;
-				if (_go != null) _rd = _go.GetComponent<Ragdoll>();
+				_rd = (_go != null) ? _go.GetComponent<Ragdoll>() : null;
 			}
 			
 			// toggle ragdoll
