@@ -1,4 +1,4 @@
-                                        using UnityEngine;
+using UnityEngine;
 
 namespace D2.Inventory.Blueprinting { 
 	/// <summary>
