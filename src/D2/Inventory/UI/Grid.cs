@@ -35,15 +35,15 @@ namespace D2.Inventory.UI
 			if (cache.Count == 0) {
 				return Create();
 			}
-			Icon obj = cache.Dequeue();
-			obj.gameObject.SetActive( true );
-			return obj;
+			Icon icon = cache.Dequeue();
+			icon.gameObject.SetActive( true );
+			return icon;
 		}
 		
-		public void Return( Icon obj )
+		public void Return( Icon icon )
 		{
-			obj.gameObject.SetActive( false );
-			cache.Enqueue( obj );
+			icon.gameObject.SetActive( false );
+			cache.Enqueue( icon );
 		}
 
 		public Icon Create()
@@ -51,8 +51,7 @@ namespace D2.Inventory.UI
 			if (iconPrefab == null) {
 				return null;
 			}
-			Icon obj = NGUITools.AddChild( gameObject, iconPrefab.gameObject ).GetComponent<Icon>();
-			return obj;
+			return NGUITools.AddChild( gameObject, iconPrefab.gameObject ).GetComponent<Icon>();
 		}
 		
 		/// <summary>
