@@ -112,11 +112,10 @@ namespace D2.Inventory.UI
 		
 		Item RandomItem()
 		{
-			Blueprint map = Blueprints.Random();
-			if (map == null)
+			Blueprint blueprint = Blueprints.Random();
+			if (blueprint == null)
 				return null;
-			Item result = map.CreateItem();
-			return result;
+			return blueprint.CreateItem();
 		}
 		
 	}
