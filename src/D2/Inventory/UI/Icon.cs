@@ -139,7 +139,7 @@ namespace D2.Inventory.UI
 				if (icon == null) {
 					return Vector2.zero;
 				}
-				return (Vector2)icon.cachedTransform.localScale;
+				return icon.cachedTransform.localScale;
 			}
 			// Resets the sprite to its pixel-perfect size, then constrains it to fit the given
 			// size.
@@ -147,9 +147,8 @@ namespace D2.Inventory.UI
 				if (icon == null) {
 					return;
 				}
-				Vector2 size = value;
 				icon.MakePixelPerfect();
-				Vector2 result = ((Vector2)icon.cachedTransform.localScale).Constrain( size );
+				Vector2 result = ((Vector2)icon.cachedTransform.localScale).Constrain( value );
 				icon.cachedTransform.localScale = new Vector3( result.x, result.y, 1 );
 			}
 		}
