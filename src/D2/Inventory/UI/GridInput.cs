@@ -44,8 +44,8 @@ namespace D2.Inventory.UI
 			position.y /= size.y;
 			position.x *= grid.size.x;
 			position.y *= grid.size.y; 
-			position.x  = (float)Mathf.FloorToInt(position.x);
-			position.y  = (float)Mathf.FloorToInt(position.y);
+			position.x  = Mathf.FloorToInt(position.x);
+			position.y  = Mathf.FloorToInt(position.y);
 			return position;
 		}
 	
