@@ -18,8 +18,8 @@ namespace HutongGames.PlayMaker.Actions
         {
             if (Item.Details != null)
                 if (Item.Details.IsType(type))
-                    base.Fsm.Event(itemTypeEvent);
-            base.Finish();
+                    Fsm.Event(itemTypeEvent);
+            Finish();
         }
     }
 }

@@ -31,7 +31,7 @@ namespace HutongGames.PlayMaker.Actions
                 Weapon.Current = Weapon.Available[index];
             }
 
-            base.Finish();
+            Finish();
         }
     }
 }

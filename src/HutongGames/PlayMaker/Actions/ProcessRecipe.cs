@@ -26,14 +26,14 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            if (TargetValid(base.Fsm.GetOwnerDefaultTarget(gameObject)))
+            if (TargetValid(Fsm.GetOwnerDefaultTarget(gameObject)))
                 DoAction();
 
             // With everyFrame set the action stays active and never calls Finish.
             if (everyFrame)
                 return;
 
-            base.Finish();
+            Finish();
         }
         
         private void DoAction()

@@ -18,10 +18,10 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            if (TargetValid(base.Fsm.GetOwnerDefaultTarget(gameObject)))
+            if (TargetValid(Fsm.GetOwnerDefaultTarget(gameObject)))
                 DoAction();
 
-            base.Finish();
+            Finish();
         }
 
         private void DoAction()
@@ -43,7 +43,7 @@ namespace HutongGames.PlayMaker.Actions
             Limbo.Consume(blueprint.CreateItem());
         }
 
-        protected override void CacheTarget(UnityEngine.GameObject target)
+        protected override void CacheTarget(GameObject target)
         { cachedObject = target == null ? null : target.GetComponent<CraftRecipe>(); }
     }
 }

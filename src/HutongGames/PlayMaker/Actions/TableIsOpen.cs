@@ -15,9 +15,9 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             if (Table.Selected != null)
-                base.Fsm.Event(tableOpenEvent);
+                Fsm.Event(tableOpenEvent);
             
-            base.Finish();
+            Finish();
         }
     }
 }
