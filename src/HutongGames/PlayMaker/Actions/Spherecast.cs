@@ -169,7 +169,7 @@ namespace HutongGames.PlayMaker.Actions
 			// previous values.
 			if (didHit)
 			{
-				storeHitObject.Value = hitInfo.collider.collider.gameObject;
+				storeHitObject.Value = hitInfo.collider.gameObject;
 				storeHitPoint.Value = Fsm.RaycastHitInfo.point;
 				storeHitNormal.Value = Fsm.RaycastHitInfo.normal;
 				storeHitDistance.Value = Fsm.RaycastHitInfo.distance;
