@@ -1,5 +1,5 @@
 /*
- * Reads an int parameter from the target's Animator into an FSM int variable, once on state entry
+ * Reads a bool parameter from the target's Animator into an FSM bool variable, once on state entry
  * or, with everyFrame set, leaving the action running. OnEnter validates the target through the
  * inherited TargetValid, and DoAction turns the parameter name into a hash and queries the shared,
  * inherited animator.
