@@ -1,4 +1,4 @@
-                            namespace Lornedor.Dungeons.Random {
+namespace Lornedor.Dungeons.Random {
 	/// <summary>
 	/// Implemented by objects that need to be told which Room they belong to.
 	/// </summary>
