@@ -136,7 +136,7 @@ public class eFPS_Controller : eFPS_Monobehaviour
 
     // While grounded and not rising, fall speed is reset to a small constant downward value
     // instead of accumulating, so gravity does not build up while standing.
-    if (characterController.isGrounded && ((double) _fallSpeed <= 0.0))
+    if (characterController.isGrounded && _fallSpeed <= 0f)
       _fallSpeed = Physics.gravity.y * (properties.gravityModifier * 0.002f);
     else
       _fallSpeed += Physics.gravity.y * (properties.gravityModifier * 0.002f) * frameDelta;
@@ -148,7 +148,7 @@ public class eFPS_Controller : eFPS_Monobehaviour
     float stepAmount = 0f;
     // Grounded and not jumping: push down by at least stepOffset (or the horizontal distance if
     // larger) so the controller follows stairs and downward slopes.
-    if (characterController.isGrounded && ((double) _throttle.y <= 0.00100000004749745))
+    if (characterController.isGrounded && _throttle.y < 0.001f)
     {
       stepAmount = Mathf.Max(characterController.stepOffset, new Vector3(movementVector.x, 0.0f, movementVector.z).magnitude);
       movementVector -= stepAmount * Vector3.up;
@@ -159,23 +159,23 @@ public class eFPS_Controller : eFPS_Monobehaviour
     float y = Transform.localPosition.y + movementVector.y;
     
     // A NaN component would corrupt the controller position, so it is zeroed before Move.
-    movementVector.x = double.IsNaN((double) movementVector.x) ? 0.0f : movementVector.x;
-    movementVector.y = double.IsNaN((double) movementVector.y) ? 0.0f : movementVector.y;
-    movementVector.z = double.IsNaN((double) movementVector.z) ? 0.0f : movementVector.z;
+    movementVector.x = float.IsNaN(movementVector.x) ? 0.0f : movementVector.x;
+    movementVector.y = float.IsNaN(movementVector.y) ? 0.0f : movementVector.y;
+    movementVector.z = float.IsNaN(movementVector.z) ? 0.0f : movementVector.z;
     characterController.Move(movementVector);
     // If the downward snap left the ground (a ledge rather than a step), the snap is undone so the
     // player falls normally.
-    if ((double) stepAmount != 0.0 && !characterController.isGrounded && (_wasGroundedLastFrame && !characterController.isGrounded))
+    if (stepAmount != 0f && !characterController.isGrounded && (_wasGroundedLastFrame && !characterController.isGrounded))
       characterController.Move(stepAmount * Vector3.up);
     Vector3 pos = Vector3.Scale(Transform.localPosition, new Vector3(1f, 0.0f, 1f));
     float y1 = Transform.localPosition.y;
     // Any horizontal shortfall from a collision is fed back into the forces so pushing into a wall
     // does not keep building speed.
-    if ((previousPos != pos))
+    if (previousPos != pos)
       AbsorbHorisontalForce(pos - previousPos);
-    if ((double) y > (double) y1)
+    if (y > y1)
     {
-      if (((double) _externalForce.y > 0.0 || (double) _throttle.y > 0.0))
+      if (_externalForce.y > 0f || _throttle.y > 0f)
         AbsorbUpForce(y1 - y);
     }
     // Height changes only when the compact state differs from the current height, avoiding setting
