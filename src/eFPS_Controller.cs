@@ -156,7 +156,7 @@ public class eFPS_Controller : eFPS_Monobehaviour
     // Expected horizontal position and height, compared after Move to find how far collisions
     // blocked the motion.
     Vector3 previousPos = Vector3.Scale(Transform.localPosition + movementVector, new Vector3(1f, 0.0f, 1f));
-    float y = Transform.localPosition.y + movementVector.y;
+    float expectedY = Transform.localPosition.y + movementVector.y;
     
     // A NaN component would corrupt the controller position, so it is zeroed before Move.
     movementVector.x = float.IsNaN(movementVector.x) ? 0.0f : movementVector.x;
@@ -168,15 +168,15 @@ public class eFPS_Controller : eFPS_Monobehaviour
     if (stepAmount != 0f && !characterController.isGrounded && (_wasGroundedLastFrame && !characterController.isGrounded))
       characterController.Move(stepAmount * Vector3.up);
     Vector3 pos = Vector3.Scale(Transform.localPosition, new Vector3(1f, 0.0f, 1f));
-    float y1 = Transform.localPosition.y;
+    float actualY = Transform.localPosition.y;
     // Any horizontal shortfall from a collision is fed back into the forces so pushing into a wall
     // does not keep building speed.
     if (previousPos != pos)
       AbsorbHorisontalForce(pos - previousPos);
-    if (y > y1)
+    if (expectedY > actualY)
     {
       if (_externalForce.y > 0f || _throttle.y > 0f)
-        AbsorbUpForce(y1 - y);
+        AbsorbUpForce(actualY - expectedY);
     }
     // Height changes only when the compact state differs from the current height, avoiding setting
     // the capsule each frame.
@@ -208,33 +208,33 @@ public class eFPS_Controller : eFPS_Monobehaviour
   {
     // Dividing by sqrt(2) maps a 45 degree climb to 1 - 0.707; moving downhill gives a value above
     // 1.
-    float num = 1f - this.characterController.velocity.normalized.y / 1.4142135f;
+    float multiplier = 1f - this.characterController.velocity.normalized.y / 1.4142135f;
     // Near-flat movement counts as exactly 1 to avoid jitter.
-    if (Mathf.Abs(1f - num) < 0.01f)
+    if (Mathf.Abs(1f - multiplier) < 0.01f)
     {
-      num = 1f;
+      multiplier = 1f;
     }
-    else if (num > 1f)
+    else if (multiplier > 1f)
     {
       if (this.properties.slopeSpeedDown == 1f)
       {
-        num = 1f / num;
-        num *= 1.2f;
+        multiplier = 1f / multiplier;
+        multiplier *= 1.2f;
       }
       else
       {
-        num *= this.properties.slopeSpeedDown;
+        multiplier *= this.properties.slopeSpeedDown;
       }
     }
     else if (this.properties.slopeSpeedUp == 1f)
     {
-      num *= 1.2f;
+      multiplier *= 1.2f;
     }
     else
     {
-      num *= this.properties.slopeSpeedUp;
+      multiplier *= this.properties.slopeSpeedUp;
     }
-    return num;
+    return multiplier;
   }
 
   /// <summary>
@@ -426,8 +426,8 @@ public class eFPS_Controller : eFPS_Monobehaviour
     if (!control.player.control.fire)
       return;  
 
-    foreach (eFPS_Weapon newWeapon in activeWeapons) {
-      newWeapon.Fire();
+    foreach (eFPS_Weapon activeWeapon in activeWeapons) {
+      activeWeapon.Fire();
     }
 
   }
