@@ -284,7 +284,7 @@ public class eFPS_POV : eFPS_Monobehaviour
 			weights += 1 * weight;
 			// Weights scale with the weight divided by frameDelta (1 at 60 fps), so at 0.5 and 60
 			// fps each older sample counts half as much as the one after it.
-			weight *= properties.MouseSmoothWeight / (float)(frameDelta);
+			weight *= properties.MouseSmoothWeight / frameDelta;
 		}
 
 		// Divide the final value by the total count. Notice we never divide by 0

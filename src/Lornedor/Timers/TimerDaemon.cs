@@ -170,7 +170,7 @@ namespace Lornedor.Timers
 		/// </summary>
 		void Update()
 		{
-			TimerAgent[] agents = this.agents.ToArray() as TimerAgent[];
+			TimerAgent[] agents = this.agents.ToArray();
 
 			foreach(TimerAgent ta in agents)
 			{
