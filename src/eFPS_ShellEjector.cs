@@ -11,7 +11,7 @@ public class eFPS_ShellEjector : eMonobehaviour
 	public Vector3 torqueMin = Vector3.zero;
 	public Vector3 torqueMax = Vector3.one;
 
-	private new void Awake ()
+	private void Awake ()
 	{
 		eMonobehaviour_Awake();
 		weapon.event_Fired.Subscribe(Spawn);
