@@ -45,14 +45,14 @@ public class eFps_StompSource : Lornedor.eMonobehaviour
 
         Transform t = controller.Transform;
 
-        float d = (t.position - Transform.position).sqrMagnitude;
-        // With the defaults, at distance 10: d = 100 and dd = 84, so strength is 1 - 84/884, about
-        // 0.905, times force. At 4 or closer the stomp gets full force; at 30 or farther it gets
-        // zero.
-        float dd = Mathf.Clamp(d - range.x, 0.0f, range.y);
-        float ddd = Mathf.Clamp01(1.0f - (dd / range.y));
-        ddd *= force;
+        float sqrDistance = (t.position - Transform.position).sqrMagnitude;
+        // With the defaults, at distance 10: sqrDistance = 100 and sqrBeyondNear = 84, so strength
+        // is 1 - 84/884, about 0.905, times force. At 4 or closer the stomp gets full force; at 30
+        // or farther it gets zero.
+        float sqrBeyondNear = Mathf.Clamp(sqrDistance - range.x, 0.0f, range.y);
+        float strength = Mathf.Clamp01(1.0f - (sqrBeyondNear / range.y));
+        strength *= force;
 
-        controller.DoStomp(ddd);
+        controller.DoStomp(strength);
     }
 }
