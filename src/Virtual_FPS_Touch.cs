@@ -4,7 +4,7 @@ using UnityEngine;
 public class Virtual_FPS_Touch : Virtual_FPS_Input
 {
 	NGUI_Input.Axis moveAxisX;
-	NGUI_Input.Axis moveAxisy;
+	NGUI_Input.Axis moveAxisY;
 	NGUI_Input.Axis lookAxisX;
 	NGUI_Input.Axis lookAxisY;
 	NGUI_Input.Button reloadButton;
@@ -15,7 +15,7 @@ public class Virtual_FPS_Touch : Virtual_FPS_Input
 	void Awake()
 	{
 		moveAxisX = NGUI_Input.FindAxis("NGUI Axis 1");
-		moveAxisy = NGUI_Input.FindAxis("NGUI Axis 2");
+		moveAxisY = NGUI_Input.FindAxis("NGUI Axis 2");
 		lookAxisX = NGUI_Input.FindAxis("NGUI Axis 3");
 		lookAxisY = NGUI_Input.FindAxis("NGUI Axis 4");
 		reloadButton = NGUI_Input.FindButton("Reload");
@@ -31,7 +31,7 @@ public class Virtual_FPS_Touch : Virtual_FPS_Input
 	void Update()
 	{
 		MoveAxisX.value = moveAxisX.value;
-		MoveAxisY.value = moveAxisy.value;
+		MoveAxisY.value = moveAxisY.value;
 		// Touch look deltas are scaled by 4: a delta of 0.25 gives 1.
 		LookAxisX.value = lookAxisX.value * 4f;
 		LookAxisY.value = lookAxisY.value * 4f;
