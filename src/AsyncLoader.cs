@@ -18,25 +18,25 @@ public class AsyncLoader : MonoBehaviour
 
 	private AsyncOperation asyncLoader;
 
-	private float _delta;
+	private float _progress;
 	public float progress
 	{
 		set
 		{
 			// Publishes only on change, so listeners get no event when progress stays the same
 			// across frames.
-			if (_delta == value)
+			if (_progress == value)
 				return;
 
-			_delta = value;
+			_progress = value;
 
 			Progress = value;
 
-			Event_LoaderProgress.Publish(_delta);
+			Event_LoaderProgress.Publish(_progress);
 		}
 		get
 		{
-			return _delta;
+			return _progress;
 		}
 	}
 
